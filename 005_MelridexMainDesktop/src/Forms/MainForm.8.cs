@@ -1,0 +1,116 @@
+namespace Melridex.Main.Desktop.Forms
+{
+    using Melridex.ClientLib.Services;
+    using Melridex.ClientLib.Tools;
+    using System.Diagnostics;
+    using System.Windows.Forms;
+    using log4net;
+    using System.Collections.Generic;
+    using System.Diagnostics.CodeAnalysis;
+    using System.Reflection;
+    using System.ServiceModel;
+    using FeedDotNet.Modules;
+    using Melridex.Client.Classes;
+    using Melridex.Client.Controls;
+    using Melridex.Client.Delegates;
+    using Melridex.Client.Forms;
+    using Melridex.Client.MelridexService;
+    using Melridex.Client.Properties;
+    using Melridex.Common;
+    using Melridex.Common.Feeds;
+    using Melridex.Common.Share;
+    using Melridex.Common.Tree;
+    using Melridex.Common.Utils;
+    using Melridex.Controls.Controls;
+    using Melridex.Controls.Delegates;
+    using Melridex.Main.Classes;
+    using Melridex.Main.Desktop.Properties;
+    using Melridex.Main.Forms;
+    using Melridex.Media;
+    using Melridex.Media.Plugins;
+
+    /// <summary>
+    /// Melridex Main Form.
+    /// </summary>
+    [DebuggerDisplay("MainForm")]
+    public partial class MainForm : Form
+    {
+        /// <summary>
+        /// Lasts saved password.
+        /// </summary>
+        private static string tempPassword = string.Empty;
+
+        /// <summary>
+        /// Sync object.
+        /// </summary>
+        private static readonly object padlock = new object();
+
+        /// <summary>
+        /// Main Service.
+        /// </summary>
+        private static MainService mainService = null;
+
+        /// <summary>
+        /// Logger.
+        /// </summary>
+        private static readonly ILog Log4 = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+
+        #region Logic
+
+        #region Main
+
+        /// <summary>
+        /// Refreshes UI method by using delegate.
+        /// </summary>
+        /// <param name="contolToRefresh">Control to refresh</param>
+        private delegate void refreshUIDelegate(Control contolToRefresh);
+
+        /// <summary>
+        /// Amount method by using delegate.
+        /// </summary>
+        /// <param name="amount">Amount</param>
+        private delegate void amountDelegate(int amount);
+
+        /// <summary>
+        /// Acts on User Feed items method by using delegate.
+        /// </summary>
+        /// <param name="userFeedItems">User Feed Items</param>
+        /// <param name="clearFirst">Flag if Clear First</param>
+        private delegate void actionUserFeedItemsDelegate(List<UserFeedItem> userFeedItems, bool clearFirst);
+
+        /// <summary>
+        /// Acts on User Feed item method by using delegate.
+        /// </summary>
+        /// <param name="userFeedItem">User Feed Item</param>
+        private delegate void actionFeedItemDelegate(UserFeedItem userFeedItem);
+
+        /// <summary>
+        /// Processes Share Items method by using delegate.
+        /// </summary>
+        /// <param name="sharedItems">Share Items</param>
+        private delegate void processSharedItemsDelegate(List<ShareItem> sharedItems);
+
+        /// <summary>
+        /// Show Form Method by using delegate
+        /// </summary>
+        /// <param name="tabName">Tab Name</param>
+        public delegate void ShowFormDelegate(string tabName);
+
+        /// <summary>
+        /// Shows Control Simple method by using delegate.
+        /// </summary>
+        public delegate void ShowControlSimpleDelegate();
+
+        #endregion Main
+
+        #region Feed
+
+        /// <summary>
+        /// Executes Filter method by using delegate.
+        /// </summary>
+        private delegate void executeFilterDelegate();
+
+        #endregion Feed
+        #endregion
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using Melridex.Main.Desktop.Forms;
+
+namespace Melridex.Main.Desktop.Notify {
+	/// <summary>
+	/// Notification action for an authorization request; it opens the main form on the contacts
+	/// tab.
+	/// </summary>
+	internal class AuthRequestAction : INotifierSingleAction {
+
+		private string title;
+		private string text;
+		private bool showNotifications;
+
+		public string Title {
+			get { return title; }
+			set { title = value; }
+		}
+
+		public string Text {
+			get { return text; }
+			set { text = value; }
+		}
+
+		public bool ShowNotifications {
+			get { return showNotifications; }
+			set { showNotifications = value; }
+		}
+
+		public NotifyType NotifyType {
+			get { return NotifyType.User; }
+		}
+
+		private Dictionary<string, object> parameters = new Dictionary<string, object>();
+		public Dictionary<string, object> Parameters {
+			get { return parameters; }
+		}
+
+		private MainForm mainForm;
+
+		/// <summary>
+		/// Throws when no "MainForm" parameter has been added.
+		/// </summary>
+		public void Action() {
+			if (mainForm == null)
+				throw new ArgumentException("MainForm not set", "mainForm");
+
+			// Nothing happens when this is called on the form's own thread.
+			if (mainForm.InvokeRequired) {
+				mainForm.Invoke(new MainForm.ShowFormDelegate(mainForm.ShowFormAndSelectTab), new object[] { "tpFriends" });
+			}
+		}
+
+		/// <summary>
+		/// Dictionary.Add throws on a duplicate name; the "MainForm" value is cast and kept for
+		/// Action.
+		/// </summary>
+		public void AddParameters(string name, object val) {
+			parameters.Add(name, val);
+			if (name == "MainForm")
+				mainForm = (MainForm)val;
+		}
+	}
+}
