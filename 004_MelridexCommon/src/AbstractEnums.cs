@@ -49,7 +49,13 @@ namespace Melridex.Common
         /// Visible to friends only. Ignored in users profile. Reserved for future use.
         /// </summary>
         [EnumMember]
-        FriendsOnly
+        FriendsOnly,
+
+        VisibleToAll = All,
+
+        VisibleToFriends = FriendsOnly,
+
+        AllUsers = All
     }
 
     /// <summary>
@@ -80,7 +86,13 @@ namespace Melridex.Common
         /// HIDDEN.
         /// </summary>
         [EnumMember]        
-        Hidden
+        Hidden,
+
+        VisibleFull = Visible,
+
+        VisibleDayMonth = DayMonthOnly,
+
+        VisibleNever = Hidden
     }
 
     /// <summary>
@@ -105,7 +117,11 @@ namespace Melridex.Common
         /// Bug fixing.
         /// </summary>
         [EnumMember]
-        BugFix
+        BugFix,
+
+        New = NewFeature,
+
+        Improved = ImprovedFeature
     };
 
     /// <summary>
@@ -130,7 +146,13 @@ namespace Melridex.Common
         /// The Viewer.
         /// </summary>
         [EnumMember]
-        Viewer
+        Viewer,
+
+        ReadInFlowViewer = Default,
+
+        ReadOnline = Browser,
+
+        ReadInTextViewer = Viewer
     }
 
     /// <summary>
@@ -170,7 +192,19 @@ namespace Melridex.Common
         ByVoting,
 
         [EnumMember]
-        BySubscriptions
+        BySubscriptions,
+
+        ByInterest = ByVoting,
+
+        BySubscription = BySubscriptions,
+
+        VotedFeeds = ByVoting,
+
+        Feeds = BySubscriptions,
+
+        Voting = ByVoting,
+
+        Subscription = BySubscriptions
     }
 
     /// <summary>
@@ -190,6 +224,10 @@ namespace Melridex.Common
         WebApplication,
 
         [EnumMember]
-        MceApplication
+        MceApplication,
+
+        FeedDotNet = DesktopApplication,
+
+        Win = DesktopApplication
     }
 }

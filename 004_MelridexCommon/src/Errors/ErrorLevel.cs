@@ -32,6 +32,16 @@ namespace Melridex.Common.Errors
         /// Just something happens.
         /// </summary>
         [EnumMember]
-        Unknown
+        Unknown,
+
+        Fatal = System,
+
+        Critical = System,
+
+        Error = System,
+
+        ERROR = System,
+
+        EXCEPTION = System
     }
 }

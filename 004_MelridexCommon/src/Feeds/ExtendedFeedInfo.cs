@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Melridex.Common.Tag;
 
 namespace Melridex.Common.Feeds
 {

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Runtime.Serialization;
 using FeedDotNet.Common;
 using Melridex.Common.Helpers;
-using Melridex.Common.Tag;
 
 namespace Melridex.Common.Feeds
 {

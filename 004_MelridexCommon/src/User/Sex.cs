@@ -25,6 +25,8 @@ namespace Melridex.Common.User
         /// Female user.
         /// </summary>
         [EnumMember]
-        Female
+        Female,
+
+        NotSpecified = Undefined
     }
 }

@@ -7,7 +7,8 @@ namespace Melridex.Main.Desktop.Common {
     public enum ApplicationState { 
         None,
         Initializing,
-        Initialized
+        Initialized,
+        SignIn = None
     }
 
     enum DragType {

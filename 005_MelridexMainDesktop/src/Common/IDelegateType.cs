@@ -6,8 +6,6 @@ using Melridex.Common;
 using Melridex.Controls;
 using System.Windows.Forms;
 using Melridex.Main.Desktop.Controls.Tabs;
-using Melridex.Main.UserExtension;
-using Message=Melridex.Common.Document.Message;
 
 namespace Melridex.Main.Desktop.Common {
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Melridex.Main.Desktop.Controls;
 using Melridex.ClientLib;
-using Melridex.ClientLib.Managers.API;
 
 namespace Melridex.Main.Desktop.Common
 {

@@ -138,6 +138,11 @@ namespace Melridex.Main.Desktop.Controls
         {
         }
 
+        public UIUser(User user)
+            : this(user, null)
+        {
+        }
+
         /// <summary>
         /// The picture box starts at size zero and only gets a size in drawPicture, after the first
         /// paint. InitialImage is shown while ImageLocation is loading.

@@ -5,6 +5,8 @@ using Melridex.ClientLib.Common;
 
 namespace Melridex.Main.Desktop.Dialogs
 {
+    using Common = Melridex.Common;
+
     /// <summary>
     /// Update notice dialog. Download Now closes it with OK through its designer DialogResult.
     /// Download Later closes it with Cancel, unless the user turns down the confirmation for a

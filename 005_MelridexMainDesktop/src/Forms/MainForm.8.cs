@@ -1,7 +1,6 @@
 namespace Melridex.Main.Desktop.Forms
 {
     using Melridex.ClientLib.Services;
-    using Melridex.ClientLib.Tools;
     using System.Diagnostics;
     using System.Windows.Forms;
     using log4net;
@@ -10,24 +9,11 @@ namespace Melridex.Main.Desktop.Forms
     using System.Reflection;
     using System.ServiceModel;
     using FeedDotNet.Modules;
-    using Melridex.Client.Classes;
-    using Melridex.Client.Controls;
-    using Melridex.Client.Delegates;
-    using Melridex.Client.Forms;
-    using Melridex.Client.MelridexService;
-    using Melridex.Client.Properties;
     using Melridex.Common;
     using Melridex.Common.Feeds;
     using Melridex.Common.Share;
-    using Melridex.Common.Tree;
-    using Melridex.Common.Utils;
-    using Melridex.Controls.Controls;
-    using Melridex.Controls.Delegates;
-    using Melridex.Main.Classes;
     using Melridex.Main.Desktop.Properties;
-    using Melridex.Main.Forms;
     using Melridex.Media;
-    using Melridex.Media.Plugins;
 
     /// <summary>
     /// Melridex Main Form.

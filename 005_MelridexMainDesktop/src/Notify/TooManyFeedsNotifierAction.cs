@@ -4,7 +4,6 @@ using Melridex.Main.Desktop.Notify;
 using Melridex.Main.Desktop.Forms;
 using Melridex.Common.User;
 using Melridex.Common;
-using Melridex.Common.Notify;
 
 namespace Melridex.Main.Desktop.Notify
 {

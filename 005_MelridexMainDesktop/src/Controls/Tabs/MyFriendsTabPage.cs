@@ -4,6 +4,7 @@ using Melridex.Main.Desktop.Forms;
 using Melridex.ClientLib.Common;
 using Melridex.ClientLib;
 using Melridex.Common.User;
+using User = Melridex.Common.User;
 using System.Windows.Forms;
 using Melridex.ClientLib.Services;
 using Melridex.Common;

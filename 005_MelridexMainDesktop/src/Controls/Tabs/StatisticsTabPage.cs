@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Melridex.Main.Desktop.Common;
 using Melridex.Main.Desktop.Forms;
-using Message=Melridex.Common.Document.Message;
 using Melridex.ClientLib;
 using Melridex.ClientLib.Common;
 using System.ServiceModel;
