@@ -1,0 +1,8 @@
+namespace Melridex.Controls.Ticker
+{
+    public enum TopicType
+    {
+        NewUnreadTopic,
+        PreviouslyUnreadTopic
+    }
+}
