@@ -9,14 +9,10 @@ namespace Melridex.ClientLib {
     using System.Xml;
 
     using Melridex.Common;
-    using Melridex.Common.Caching;
-    using Melridex.Common.CSV;
     using Melridex.Common.Errors;
     using Melridex.Common.Feeds;
-    using Melridex.Common.Export;
 
     using Melridex.ClientLib.Common;
-    using Melridex.ClientLib.ProxyClasses;
 
     using log4net;
     using log4net.Config;
@@ -166,6 +162,15 @@ namespace Melridex.ClientLib {
             // Throws CultureNotFoundException for an unknown culture name. The caches are already
             // empty by then.
             Properties.Resources.Culture = new CultureInfo(cultureString);
+        }
+
+        /// <summary>
+        /// Translate specified code of common texts to current text.
+        /// </summary>
+        /// <param name="code">Translation code.</param>
+        /// <returns>Translated string.</returns>
+        public string Translate(string code) {
+            return this.Translate(code, ResourceTextType.Common);
         }
 
         /// <summary>

@@ -1,4 +1,3 @@
-namespace Client {
     using System.ServiceModel;
     
     
@@ -86,4 +85,3 @@ namespace Client {
             base.Channel.EndQuit(result);
         }
     }
-}

@@ -1,7 +1,6 @@
 namespace Melridex.ClientLib.Common
 {
     using System;
-    using Melridex.Common.Type;
     using Melridex.Common.User;
     
     #region xml serialized EventArgs
@@ -24,6 +23,28 @@ namespace Melridex.ClientLib.Common
         }
 
         public RequestAuthenticationEventArgs() : base() { }
+    }
+
+    public sealed class GrantedDeniedAuthenticationEventArgs : NotifyEventArgs
+    {
+        private int friendId;
+        private bool granted;
+
+        public int FriendId
+        {
+            get { return this.friendId; }
+        }
+
+        public bool Granted
+        {
+            get { return this.granted; }
+        }
+
+        public GrantedDeniedAuthenticationEventArgs(int friendId, bool granted) : base()
+        {
+            this.friendId = friendId;
+            this.granted = granted;
+        }
     }
     
     #endregion

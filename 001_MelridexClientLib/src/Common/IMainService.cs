@@ -237,7 +237,7 @@ public interface INotifyServiceCallback {
 
 [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
 [System.ServiceModel.ServiceContractAttribute(Namespace="http://www.melridex.com/2007/11", ConfigurationName="IPublisher")]
-interface IPublisher {
+public interface IPublisher {
     
     [System.ServiceModel.OperationContractAttribute(Action="http://www.melridex.com/2007/11/IPublisher/Execute", ReplyAction="http://www.melridex.com/2007/11/IPublisher/ExecuteResponse")]
     [System.ServiceModel.ServiceKnownTypeAttribute(typeof(Melridex.Common.Form.IntegerStringForm))]
@@ -309,6 +309,82 @@ namespace Melridex.ClientLib.Common {
         UI,
         
         UIFormTitle,
+        
+        Application = Common,
+        
+        COMMON_TEXT = Common,
+        
+        Content = Common,
+        
+        Information = Common,
+        
+        MSG_INF = Common,
+        
+        MessageOrNotification = Common,
+        
+        Name = Common,
+        
+        Other = Common,
+        
+        SingleLine = Common,
+        
+        Text = Common,
+        
+        Tooltip = Common,
+        
+        At_Message = Error,
+        
+        ErrorMessage = Error,
+        
+        Message = Error,
+        
+        At_Default = UI,
+        
+        BUTTON_TEXT = UI,
+        
+        Button = UI,
+        
+        Caption = UI,
+        
+        Client = UI,
+        
+        Control = UI,
+        
+        Controls = UI,
+        
+        Dialog = UI,
+        
+        Form = UI,
+        
+        GUI = UI,
+        
+        LABEL_TEXT = UI,
+        
+        Label = UI,
+        
+        Literal = UI,
+        
+        RTextOnly = UI,
+        
+        Static = UI,
+        
+        TEXT_WITH_PARAMS = UI,
+        
+        TabCaption = UI,
+        
+        TabPage = UI,
+        
+        Title = UI,
+        
+        At_Title = UIFormTitle,
+        
+        FORM_TITLE = UIFormTitle,
+        
+        WINDOW_TEXT = UIFormTitle,
+        
+        Window = UIFormTitle,
+        
+        WindowTitle = UIFormTitle,
     }
 
     public enum Status {
@@ -318,6 +394,10 @@ namespace Melridex.ClientLib.Common {
         Online,
         
         Busy,
+        
+        Occupied = Busy,
+        
+        StatusNotVisibleToOthers = Busy,
     }
 
     public enum GetUpdatesMode {

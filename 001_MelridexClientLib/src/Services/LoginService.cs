@@ -7,7 +7,6 @@ namespace Melridex.ClientLib.Services
     using System.ServiceModel.Description;
     using System.ServiceModel.Channels;
     using Melridex.Common;
-    using Melridex.Common.Type;
     using Melridex.Common.User;
     using Melridex.Common.Helpers;
 
@@ -27,7 +26,7 @@ namespace Melridex.ClientLib.Services
             this.binding.SendTimeout = new TimeSpan(0, 10, 0);
             this.binding.ReliableSession.InactivityTimeout = new TimeSpan(0, 10, 0);
             this.binding.Security.Mode = SecurityMode.None;
-            this.address = new EndpointAddress("http://service.example/LoginService");
+            this.address = ServiceAddress.Http("LoginService");
         }
 
         public void Login(string nickName, string password, Guid installationGuid, ClientType clientType, string clientVersion, AsyncCallback callback)

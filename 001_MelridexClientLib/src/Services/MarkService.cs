@@ -25,7 +25,7 @@ namespace Melridex.ClientLib.Services
             binding.MaxReceivedMessageSize = Int32.MaxValue;
             binding.ReliableSession.InactivityTimeout = new TimeSpan(0, 10, 0);
             binding.Security.Mode = SecurityMode.None;
-            address = new EndpointAddress("http://service.example/MarkingService");
+            address = ServiceAddress.Http("MarkingService");
         }
 
         public MarkStatusDocument Mark(List<UserFeedItemVote> votes, List<UserFeedItemMark> markAsReads)
