@@ -30,8 +30,6 @@ using Melridex.ClientLib.Common;
 using Melridex.ClientLib.Services;
 using Melridex.Main.Desktop.Utility;
 
-using GlobalProxySection = Melridex.Main.Desktop.Utility.GlobalProxySection;
-using RegisterCompletedModal = Melridex.Main.Desktop.Wpf.Dialogs.RegisterCompletedModal;
 
 #endregion
 

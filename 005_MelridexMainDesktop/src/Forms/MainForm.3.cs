@@ -24,15 +24,12 @@ using Form = System.Windows.Forms.Form;
 using FormBorderStyle = System.Windows.Forms.FormBorderStyle;
 using FormWindowState = System.Windows.Forms.FormWindowState;
 using IAsyncResult = System.IAsyncResult;
-using Log4 = Melridex.Main.Desktop.Common.Logging.Log4;
 using Melridex.Main.Desktop.Dialogs;
 using Melridex.Main.Desktop.Forms;
-using NavigationType = Melridex.Main.Desktop.Helpers.NavigationType;
 using Point = System.Drawing.Point;
 using Resources = Melridex.Main.Desktop.Properties.Resources;
 using Settings = Melridex.Main.Desktop.Properties.Settings;
 using Size = System.Drawing.Size;
-using ToolBarButton = Melridex.Main.Desktop.Controls.ToolBarButton;
 using ToolStripItem = System.Windows.Forms.ToolStripItem;
 using Melridex.Common.Document;
 using ContextMenuStrip = System.Windows.Forms.ContextMenuStrip;
@@ -42,7 +39,6 @@ using Image = System.Drawing.Image;
 using LinkLabelLinkClickedEventArgs = System.Windows.Forms.LinkLabelLinkClickedEventArgs;
 using ListViewItem = System.Windows.Forms.ListViewItem;
 using MouseDownEventArgs = System.Windows.Forms.MouseEventArgs;
-using StringTokenizer = Melridex.Main.Desktop.Common.StringTokenizer;
 using Timer = System.Windows.Forms.Timer;
 using ToolStripMenuItem = System.Windows.Forms.ToolStripMenuItem;
 
@@ -535,7 +531,7 @@ namespace Melridex.Main.Desktop.Forms
             tpInbox.SuspendLayout();
             var date = dtpFrom.Value;
 
-            if (date.Date < DateTime.UtcNow.AddDays(Settings.Default.LoadNewItemsOfLastDays*-1).Date || cbShowFeedItemsMarkedAsRead.Checked)
+            if (date.Date < DateTime.UtcNow.AddDays((double)Settings.Default.LoadNewItemsOfLastDays*-1).Date || cbShowFeedItemsMarkedAsRead.Checked)
             {
                 flpExtendedSearch.Visible = true;
                 flpExtendedSearch.BringToFront();

@@ -17,17 +17,6 @@ namespace Melridex.Main.Desktop.Forms
     public partial class MainForm : Form
     {
         /// <summary>
-        /// Defines the mainService
-        /// </summary>
-        private static Melridex.ClientLib.Services.MainService mainService;
-
-        /// <summary>
-        /// Defines the Log4
-        /// </summary>
-        private static readonly log4net.ILog Log4 = log4net.LogManager.GetLogger(
-  System.Reflection.MethodInfo.GetCurrentMethod().DeclaringType);
-
-        /// <summary>
         /// The cmFilterOnFeeds_Opening
         /// </summary>
         /// <param name="sender">The sender<see cref="object"/></param>
@@ -267,7 +256,7 @@ namespace Melridex.Main.Desktop.Forms
             {
                 var uiFeed = new UIUserFeed(category.UserFeeds[i]);
                 uiFeed.Dock = System.Windows.Forms.DockStyle.Top;
-                uiFeed.TabIndex = this.getNextFreeTabIndex(this.pnlMyFeeds);
+                uiFeed.TabIndex = getNextFreeTabIndex(this.pnlMyFeeds);
                 uiFeed.CategoryChanged += new UIUserFeed.UserFeedEventHandler(this.uiFeed_CategoryChanged);
                 uiFeed.UserFeedRemoving += new UIUserFeed.UserFeedEventHandler(this.uiFeed_UserFeedRemoving);
                 uiFeed.OpenCloseChanged += new System.EventHandler(this.uiFeed_OpenCloseChanged);
@@ -834,7 +823,7 @@ namespace Melridex.Main.Desktop.Forms
             // The period starts LoadHistoryOfLastDays days before the current UTC time and has no
             // upper end. For example, with the setting at 7 at 12:00 UTC it asks for everything
             // from 12:00 UTC seven days earlier up to DateTime.MaxValue.
-            var p = new Melridex.Common.Period(DateTime.UtcNow.AddDays(Melridex.Main.Desktop.Properties.Settings.Default.LoadHistoryOfLastDays * -1), DateTime.MaxValue);
+            var p = new Melridex.Common.Period(DateTime.UtcNow.AddDays((double)Melridex.Main.Desktop.Properties.Settings.Default.LoadHistoryOfLastDays * -1), DateTime.MaxValue);
             var form = new Melridex.Common.Form.PeriodForm(p);
             mainService.Execute(Melridex.Common.MethodNames.FEED_GetUserHistory, form, new AsyncCallback(getHistoryFromServerCompleted));
         }
@@ -978,7 +967,7 @@ namespace Melridex.Main.Desktop.Forms
                             var uiUserfeedItem = new UIUserFeedItem(userFeedItems[i]);
                             uiUserfeedItem.MarkAsReadPossible = false;
                             uiUserfeedItem.Dock = System.Windows.Forms.DockStyle.Top;
-                            uiUserfeedItem.TabIndex = this.getNextFreeTabIndex(this.pnlHistory);
+                            uiUserfeedItem.TabIndex = getNextFreeTabIndex(this.pnlHistory);
                             uiUserfeedItem.Recommend += new System.EventHandler(this.uiFeedItem_Recommend);
                             uiUserfeedItem.Voted += new System.EventHandler(this.uiFeedItem_Unvoted);
                             uiUserfeedItem.WhoReadsThisFeed += new System.EventHandler(this.uiFeedItem_WhoReadsThisFeed);

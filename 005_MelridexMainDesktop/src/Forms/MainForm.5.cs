@@ -25,12 +25,6 @@ namespace Melridex.Main.Desktop.Forms
 {
     public partial class MainForm : System.Windows.Forms.Form
     {
-        #region private fields
-
-        private static readonly ILog Log4 = LogManager.GetLogger(typeof(MainForm));
-
-        #endregion
-
         #region portal menu
 
         private void initStatistics( bool visible )
@@ -714,10 +708,5 @@ namespace Melridex.Main.Desktop.Forms
 
         #endregion
 
-        #region properties
-
-        private static MainService mainService;
-        
-        #endregion
     }
 }

@@ -27,8 +27,6 @@ namespace Melridex.Main.Desktop.Forms
 	public partial class MainForm : Form
 	{
 		private static readonly object padlock = new object();
-		private static MainService mainService;
-		private static readonly ILog Log4 = log4net.LogManager.GetLogger(typeof(MainForm));
 
 		private void pictureBox3_MouseEnter(object sender, EventArgs e)
 		{

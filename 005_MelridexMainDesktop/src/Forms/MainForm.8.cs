@@ -18,29 +18,8 @@ namespace Melridex.Main.Desktop.Forms
     /// <summary>
     /// Melridex Main Form.
     /// </summary>
-    [DebuggerDisplay("MainForm")]
     public partial class MainForm : Form
     {
-        /// <summary>
-        /// Lasts saved password.
-        /// </summary>
-        private static string tempPassword = string.Empty;
-
-        /// <summary>
-        /// Sync object.
-        /// </summary>
-        private static readonly object padlock = new object();
-
-        /// <summary>
-        /// Main Service.
-        /// </summary>
-        private static MainService mainService = null;
-
-        /// <summary>
-        /// Logger.
-        /// </summary>
-        private static readonly ILog Log4 = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
-
         #region Logic
 
         #region Main

@@ -91,6 +91,7 @@ namespace Melridex.Main.Desktop.Forms
         TickerTranslation tickerTranslation=new TickerTranslation();
 
         internal event OperationCompletedDelegate OperationCompleted;
+        private OperationCompletedDelegate u { get { return OperationCompleted; } }
 
         private readonly Guid installationGuid;
 
@@ -199,7 +200,7 @@ namespace Melridex.Main.Desktop.Forms
         private EnterTextBox txtSearch;
         private System.Windows.Forms.Timer filterSearchTimer;
         private System.Windows.Forms.Timer filterChangeDateTimer;
-        private SaveFileDialog svdExportOpml;
+        private System.Windows.Forms.SaveFileDialog svdExportOpml;
         private ToolStripMenuItem oPMLToolStripMenuItem;
         private ToolStripMenuItem miImportOpml;
         private ToolStripMenuItem miExportOpml;
@@ -446,7 +447,7 @@ namespace Melridex.Main.Desktop.Forms
 
             // The filter start date goes back LoadNewItemsOfLastDays from now; for example, 7 days
             // back from the current time of day. The end date is today at midnight.
-            dtpFrom.Value = DateTime.Now.AddDays(Settings.Default.LoadNewItemsOfLastDays * -1);
+            dtpFrom.Value = DateTime.Now.AddDays((double)Settings.Default.LoadNewItemsOfLastDays * -1);
             dtpTill.Value = DateTime.Today;
 
             if (Settings.Default.AutoSignIn && Settings.Default.UserNickname.Length > 0 && Settings.Default.UserPassword.Length > 0)
