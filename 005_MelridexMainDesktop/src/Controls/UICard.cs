@@ -20,7 +20,7 @@ namespace Melridex.Main.Desktop.Controls
         protected const int OffsetLeft = 6;
 
         private System.ComponentModel.IContainer components = new System.ComponentModel.Container();
-        protected ContextMenuStrip cmCard;
+        private ContextMenuStrip cmCard;
         protected Font FontSmall = new Font("Segoe UI", 8.25f);
         protected int OpenHeight = 100;
 
@@ -306,7 +306,7 @@ namespace Melridex.Main.Desktop.Controls
         /// </summary>
         protected static string PlainText(string html)
         {
-            return WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", " ")).Trim();
+            return Regex.Replace(WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", " ")), "\\s+", " ").Trim();
         }
 
         /// <summary>

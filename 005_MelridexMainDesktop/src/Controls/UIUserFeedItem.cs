@@ -68,6 +68,7 @@ namespace Melridex.Main.Desktop.Controls
             this.stars.StarRatingType = StarControl.RatingType.UserRating;
             this.stars.Vote = userFeedItem.Vote;
             this.stars.Location = new Point(OffsetLeft - 5, 40);
+            this.stars.BackColor = Color.White;
             this.stars.Visible = false;
             this.stars.VoteChanged += new StarControl.VoteEventHandler(stars_VoteChanged);
             this.Controls.Add(this.stars);

@@ -6,7 +6,7 @@ namespace Melridex.Main.Desktop.Properties
     internal sealed partial class Settings
     {
         // Kept as a name: a setting typed from PresentationFramework makes Mono fail on the whole Settings class.
-        public FlowDocumentReaderViewingMode StoryViewerViewingMode
+        internal FlowDocumentReaderViewingMode StoryViewerViewingMode
         {
             get { return (FlowDocumentReaderViewingMode)Enum.Parse(typeof(FlowDocumentReaderViewingMode), this.StoryViewerViewingModeName); }
             set { this.StoryViewerViewingModeName = value.ToString(); }
