@@ -13,6 +13,7 @@ namespace Melridex.Common.Feeds
     /// </summary>
     [DataContract]
     [Serializable]
+    [KnownType(typeof(UserFeedItem))]
     public sealed class UserFeed : MelridexFeed
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
