@@ -196,6 +196,7 @@ namespace Melridex.ClientLib
 
                 UserFeedItem userFeedItem = new UserFeedItem(feedItem);
                 userFeedItem.FeedId = userFeed.FeedID;
+                userFeedItem.ParentMelridexFeed = userFeed;
                 userFeedItem.Read = Client.Instance.ReadUserFeedItemsHashUris.Contains(userFeedItem.HashUri);
                 userFeedItems.Add(userFeedItem);
             }

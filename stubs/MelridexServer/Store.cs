@@ -304,7 +304,7 @@ namespace MelridexServer
                 uf.CommentTaken = s.CommentTaken;
                 uf.UserTags = new List<string>(s.Tags);
                 uf.ReadStoriesMode = s.Mode;
-                uf.Items.AddRange(f.Items.Values.Where(i => InPeriod(i, form.Period)).Select(i => ItemOut(me, i, false)));
+                uf.Items.AddRange(f.Items.Values.Where(i => InPeriod(i, form.Period)).Select(i => ItemOut(me, i, true)));
                 doc.UserFeeds.Add(uf);
             }
             doc.ReadUserFeedItems = marks.Where(m => m.UserId == me.Id && m.Read).Select(m => m.Hash).ToList();
@@ -876,7 +876,10 @@ namespace MelridexServer
                 item.UserTags = itemTags.Where(t => t.UserId == me.Id && t.Hash == hash).Select(t => t.Tags).FirstOrDefault() ?? new List<string>();
             }
             if (withParent)
+            {
                 item.ParentMelridexFeed = FeedOut(FeedById(i.FeedId));
+                item.ParentMelridexFeed.Items.Clear();
+            }
             return item;
         }
 

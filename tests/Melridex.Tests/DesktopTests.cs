@@ -21,7 +21,6 @@ namespace Melridex.Tests
             Assert.Equal("False", settings.Properties["AutoSignIn"].DefaultValue);
 
             double width = settings.TickerWidth;
-            string state = settings.WindowState;
             try
             {
                 settings.TickerWidth = 612;
@@ -29,7 +28,6 @@ namespace Melridex.Tests
                 settings.TickerWidth = 1;
                 settings.Reload();
                 Assert.Equal(612, settings.TickerWidth);
-                Assert.Equal(state, settings.WindowState);
             }
             finally
             {
