@@ -5,18 +5,24 @@ using Melridex.ClientLib;
 using Melridex.ClientLib.Checkers;
 using Melridex.ClientLib.Services;
 using Melridex.Controls.Ticker;
+using Melridex.Main.Desktop.Common;
 using Melridex.Main.Desktop.Forms;
 using Melridex.Main.Desktop.Properties;
 using Xunit;
 
 namespace Melridex.Tests
 {
+    [CollectionDefinition("MelridexService", DisableParallelization = true)]
+    public class MelridexServiceCollection
+    {
+    }
+
     [Collection("Cards")]
     public class MainFormTests
     {
         // The form's Load subscribes to these process-wide objects and never lets go; other tests
         // raise their events after the form is gone.
-        private static void unsubscribeMainForm(object source)
+        internal static void unsubscribeMainForm(object source)
         {
             for (Type type = source.GetType(); type != null; type = type.BaseType)
             {
@@ -56,11 +62,55 @@ namespace Melridex.Tests
                 }
                 finally
                 {
-                    foreach (object source in new object[] { Settings.Default, UpdateChecker.Instance, RealTimeChecker.Instance, FeedExplorer.Instance,
-                        UsersOnlineChecker.Instance, TickerController.Instance, NotifyService.Instance })
+                    release();
+                }
+            }
+        }
+    
+        internal static void release()
+        {
+            foreach (object source in new object[] { Settings.Default, UpdateChecker.Instance, RealTimeChecker.Instance, FeedExplorer.Instance,
+                UsersOnlineChecker.Instance, TickerController.Instance, NotifyService.Instance })
+            {
+                unsubscribeMainForm(source);
+            }
+        }
+    }
+
+    [Collection("MelridexService")]
+    public class MainFormSignInTests : IClassFixture<ServerFixture>
+    {
+        [Fact]
+        public void SignInReachesTheUserArea()
+        {
+            string nickName = ServerFixture.SignUp("signin");
+            Client.Instance.Logout();
+            Settings.Default.CallUpgrade = false;
+            Settings.Default.Language = "en";
+            Settings.Default.AutoSignIn = false;
+            Settings.Default.UserNickname = nickName;
+
+            using (MainForm form = new MainForm())
+            {
+                try
+                {
+                    form.Show();
+                    form.Controls[0].Controls["tbSignInPassword"].Text = "secret";
+                    ((Button)form.Controls[0].Controls["btnSignIn"]).PerformClick();
+                    DateTime until = DateTime.Now.AddSeconds(60);
+                    while (form.CurrentApplicationState != ApplicationState.Initialized && DateTime.Now < until)
                     {
-                        unsubscribeMainForm(source);
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
                     }
+                    Assert.Equal(ApplicationState.Initialized, form.CurrentApplicationState);
+                    Assert.NotEqual(Guid.Empty, Client.Instance.SessionGuid);
+                    Assert.Equal("My categories", Client.Instance.MainUserCategory.Title);
+                }
+                finally
+                {
+                    form.Logout();
+                    MainFormTests.release();
                 }
             }
         }
