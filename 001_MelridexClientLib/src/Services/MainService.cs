@@ -1,5 +1,6 @@
 using System;
 using System.ServiceModel;
+using System.Threading;
 using Melridex.Common;
 using Melridex.Common.Errors;
 
@@ -31,19 +32,29 @@ namespace Melridex.ClientLib.Services
 
         public Response Execute(string methodName, BaseForm form)
         {
-            using (var client = new MainServiceClient(binding, address))
+            // Mono posts the reply to the caller's SynchronizationContext; on the UI thread, which waits for it, that never runs.
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
             {
-                try
+                using (var client = new MainServiceClient(binding, address))
                 {
-                    return client.Execute(Client.Instance.SessionGuid, methodName, form);
+                    try
+                    {
+                        return client.Execute(Client.Instance.SessionGuid, methodName, form);
+                    }
+                    catch (EndpointNotFoundException ex)
+                    {
+                        Log4.Fatal("Execute " + methodName + ": Connection to the server failed.", ex);
+                        var response = new Response();
+                        response.AddError(new Error(ErrorString.SYSTEM_CONNECTION_FAILED, ErrorLevel.Fatal));
+                        return response;
+                    }
                 }
-                catch (EndpointNotFoundException ex)
-                {
-                    Log4.Fatal("Execute " + methodName + ": Connection to the server failed.", ex);
-                    var response = new Response();
-                    response.AddError(new Error(ErrorString.SYSTEM_CONNECTION_FAILED, ErrorLevel.Fatal));
-                    return response;
-                }
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
             }
         }
 

@@ -73,6 +73,8 @@ namespace Melridex.Main.Desktop.Dialogs
             this.gradientPanel1.Controls.Add(this.lblAllRightsReserved);
             this.gradientPanel1.Controls.Add(this.btnClose);
             this.gradientPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gradientPanel1.Location = new System.Drawing.Point(0, 0);
+            this.gradientPanel1.Size = new System.Drawing.Size(390, 230);
             this.gradientPanel1.Name = "gradientPanel1";
             this.gradientPanel1.TabIndex = 0;
             // 

@@ -157,7 +157,9 @@ namespace Melridex.Main.Desktop.Forms
             this.gradientPanel1.Controls.Add(this.tlpProfile);
             this.gradientPanel1.Controls.Add(this.btnClose);
             this.gradientPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gradientPanel1.Location = new System.Drawing.Point(0, 0);
             this.gradientPanel1.Name = "gradientPanel1";
+            this.gradientPanel1.Size = new System.Drawing.Size(460, 415);
             this.gradientPanel1.TabIndex = 0;
             // 
             // pbUserPicture

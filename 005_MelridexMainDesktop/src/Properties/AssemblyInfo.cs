@@ -1,3 +1,6 @@
+using System.Reflection;
 using System.Runtime.CompilerServices;
 
+[assembly: AssemblyVersion("1.0.0.0")]
+[assembly: AssemblyFileVersion("1.0.0.0")]
 [assembly: InternalsVisibleTo("Melridex.Tests")]
