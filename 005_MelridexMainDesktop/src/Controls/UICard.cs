@@ -25,6 +25,7 @@ namespace Melridex.Main.Desktop.Controls
         protected int OpenHeight = 100;
 
         private bool isOpen;
+        private bool openedOnEnter;
         private bool isMouseOver;
         private Rectangle titleRec;
 
@@ -126,13 +127,15 @@ namespace Melridex.Main.Desktop.Controls
             if (!isOpen)
             {
                 Open();
+                openedOnEnter = true;
+                BeginInvoke(new MethodInvoker(() => openedOnEnter = false));
             }
         }
 
         protected override void OnLeave(EventArgs e)
         {
             base.OnLeave(e);
-            if (isOpen)
+            if (isOpen && Parent != null)
             {
                 Close();
             }
@@ -141,7 +144,7 @@ namespace Melridex.Main.Desktop.Controls
         protected override void OnVisibleChanged(EventArgs e)
         {
             base.OnVisibleChanged(e);
-            if (Visible && isOpen)
+            if (Visible && isOpen && Parent != null)
             {
                 Close();
             }
@@ -171,7 +174,7 @@ namespace Melridex.Main.Desktop.Controls
                 {
                     Open();
                 }
-                else if (e.Button == MouseButtons.Left)
+                else if (e.Button == MouseButtons.Left && !openedOnEnter)
                 {
                     if (!(titleRec.Contains(e.Location) && OnTitleClick()))
                     {

@@ -47,7 +47,7 @@ namespace Melridex.Main.Desktop.Dialogs
 		/// </summary>
 		public MelridexCategory Category
 		{
-			get { return categoryTree.Category; }
+			get { return categoryTree.Category ?? this.category; }
 			set { this.category = value; }
 		}
 
@@ -214,6 +214,7 @@ namespace Melridex.Main.Desktop.Dialogs
 						userFeed.GlobalRating = lightweightResponseFeed.GlobalRating;
 						userFeed.UserId = document.UserId;
 						userFeed.CategoryId = this.Category.ID;
+						this.category = this.Category;
 
 						// The fetched items are not carried into the subscription added to the
 						// main category.

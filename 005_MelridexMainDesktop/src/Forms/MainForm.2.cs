@@ -731,7 +731,8 @@ namespace Melridex.Main.Desktop.Forms
 
                 feedExplorerMadeFirstLoop = false;
 
-                foreach (TabPage tabPage in tcMain.TabPages)
+                tcMain.SelectedTab = tpInbox;
+                foreach (TabPage tabPage in new System.Collections.ArrayList(tcMain.TabPages))
                 {
                     if ((TabPageMode)tabPage.Tag == TabPageMode.Dynamic)
                     {
@@ -801,6 +802,7 @@ namespace Melridex.Main.Desktop.Forms
                 tpFriends.FillFriends(initDoc.Friends);
                 
                 fillMyFeedsPanel(Client.Instance.MainUserCategory);
+                addUserFeedItems(Client.Instance.GetAllUserFeedItems(), true);
 
                 u.Invoke(new OperationEventArgs(InternalOperation.InitAccount, true));
             }

@@ -135,6 +135,7 @@ namespace Melridex.Main.Desktop.Forms
                 pbSimUsers.BackColor = Color.Transparent;
                 pbSimUsers.Cursor = Cursors.Hand;
                 pbSimUsers.SizeMode = PictureBoxSizeMode.AutoSize;
+                pbSimUsers.Size = pbSimUsers.Image.Size;
                 pbSimUsers.Anchor = AnchorStyles.Top | AnchorStyles.Right;
                 pbSimUsers.Location = new Point(pnlTopUsers.Width - 19, 5);
                 pbSimUsers.Click += btnSort_Click;

@@ -34,6 +34,7 @@ namespace Melridex.Controls.Ticker
         private List<Story> stories = new List<Story>();
         private int stripWidth;
         private int captionWidth;
+        private string caption = "";
         private float offset;
         private Point dragStart;
         private bool dragging;
@@ -63,7 +64,6 @@ namespace Melridex.Controls.Ticker
         internal void LayoutStories()
         {
             TickerTranslation translation = controller.Translation;
-            captionWidth = TextRenderer.MeasureText(translation.UnreadItems + "", captionFont).Width + 10;
 
             List<Story> laidOut = new List<Story>();
             int x = 0;
@@ -89,6 +89,8 @@ namespace Melridex.Controls.Ticker
             }
             stories = laidOut;
             stripWidth = x;
+            caption = (translation.UnreadItems + "").Replace("?x#", laidOut.Count.ToString());
+            captionWidth = TextRenderer.MeasureText(caption, captionFont).Width + 10;
             Invalidate();
         }
 
@@ -149,7 +151,7 @@ namespace Melridex.Controls.Ticker
             g.ResetClip();
 
             g.FillRectangle(Brushes.LightSteelBlue, 0, 0, captionWidth, Height);
-            TextRenderer.DrawText(g, controller.Translation.UnreadItems, captionFont, new Rectangle(5, 0, captionWidth - 5, Height), Color.Black, flags);
+            TextRenderer.DrawText(g, caption, captionFont, new Rectangle(5, 0, captionWidth - 5, Height), Color.Black, flags);
             TextRenderer.DrawText(g, "x", captionFont, new Rectangle(Width - CloseWidth, 0, CloseWidth, Height), Color.Black, flags | TextFormatFlags.HorizontalCenter);
             g.DrawRectangle(Pens.SteelBlue, 0, 0, Width - 1, Height - 1);
         }
