@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
 using System.ServiceModel;
 using System.Threading;
+using System.Threading.Tasks;
 using Melridex.ClientLib.Services;
 using Melridex.Common;
 using Melridex.Common.Document;
@@ -49,6 +52,23 @@ namespace Melridex.Tests
             Assert.True(done.WaitOne(30000));
             Assert.Equal(CommunicationState.Opened, state);
             Assert.IsType<EndpointNotFoundException>(failure);
+        }
+
+        [Fact]
+        public void NotifyInitDoesNotWaitForAnEndpointThatNeverAnswers()
+        {
+            // Accepts the notify connection (port 8732) and never answers the channel's opening.
+            TcpListener silent = new TcpListener(IPAddress.Loopback, 8732);
+            silent.Start();
+            try
+            {
+                NotifyService notify = (NotifyService)Activator.CreateInstance(typeof(NotifyService), true);
+                Assert.True(Task.Run(() => notify.Init(Guid.NewGuid())).Wait(10000));
+            }
+            finally
+            {
+                silent.Stop();
+            }
         }
     }
 }

@@ -130,6 +130,33 @@ namespace Melridex.Tests
         }
 
         [Fact]
+        public void SigningOutEndsTheNotifySessionAndSigningInAgainGetsNoticesAgain()
+        {
+            Person gail = SignUp("gail");
+            Person hugo = SignUp("hugo");
+            NotifyService hugos = SecondProgramsNotifyService(hugo);
+            ManualResetEvent arrived = new ManualResetEvent(false);
+            NotifyDelegate onRequest = e => arrived.Set();
+            NotifyService.Instance.RequestedAuthentication += onRequest;
+            try
+            {
+                NotifyService.Instance.Init(gail.Session);
+                SendUntilReceived(() => hugos.RequestAuthentication(gail.Id, "Hello"), arrived);
+                NotifyService.Instance.Quit();
+                arrived.Reset();
+                hugos.RequestAuthentication(gail.Id, "Hello again");
+                Assert.False(arrived.WaitOne(1000));
+
+                NotifyService.Instance.Init(gail.Session);
+                SendUntilReceived(() => hugos.RequestAuthentication(gail.Id, "Hello again"), arrived);
+            }
+            finally
+            {
+                NotifyService.Instance.RequestedAuthentication -= onRequest;
+            }
+        }
+
+        [Fact]
         public void SharedStoryReachesTheRecipientAndItsSharingHistory()
         {
             Person carl = SignUp("carl");

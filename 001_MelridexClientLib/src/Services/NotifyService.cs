@@ -22,6 +22,7 @@ namespace Melridex.ClientLib.Services
         private NetTcpBinding binding;
         private EndpointAddress address;
         private NotifyServiceClient client;
+        private IAsyncResult initResult;
         private SynchronizationContext synchronizationContext;
 
         private NotifyService()
@@ -43,7 +44,11 @@ namespace Melridex.ClientLib.Services
             client = new NotifyServiceClient(new InstanceContext(this), binding, address);
             try
             {
-                client.Init(sessionGuid);
+                // Init is sent from a pool thread, so a channel that can't be opened doesn't hold the window;
+                // one that isn't open after the binding's OpenTimeout is aborted, and initCompleted logs that.
+                // The sends below wait for it, as a call while the channel opens would throw.
+                initResult = client.BeginInit(sessionGuid, initCompleted, client);
+                ThreadPool.RegisterWaitForSingleObject(initResult.AsyncWaitHandle, initTimedOut, client, binding.OpenTimeout, true);
             }
             catch (EndpointNotFoundException e)
             {
@@ -55,18 +60,59 @@ namespace Melridex.ClientLib.Services
             }
         }
 
+        private void initCompleted(IAsyncResult result)
+        {
+            try
+            {
+                ((NotifyServiceClient)result.AsyncState).EndInit(result);
+            }
+            catch (Exception e)
+            {
+                Log4.Fatal("Init: Connection to the server failed.", e);
+            }
+        }
+
+        private void initTimedOut(object initClient, bool timedOut)
+        {
+            if (timedOut)
+            {
+                ((NotifyServiceClient)initClient).Abort();
+            }
+        }
+
+        /// <summary>
+        /// Ends the notify session of the user who signs out: the server drops the callback and the channel is closed,
+        /// so the next Init starts a new session. Abort closes it: Mono's duplex Close waits for its receive loop until
+        /// the close timeout, while Abort ends the session at once (Mono sends the session's end record as well).
+        /// </summary>
+        public void Quit()
+        {
+            try
+            {
+                client.Quit();
+            }
+            catch (Exception e)
+            {
+                Log4.Error("Quit failed.", e);
+            }
+            client.Abort();
+        }
+
         public void RequestAuthentication(int userId, string personalMessage)
         {
+            initResult.AsyncWaitHandle.WaitOne(binding.OpenTimeout);
             client.RequestAuthentication(userId, personalMessage);
         }
 
         public void GrantDenyAuthentication(int userId, bool grant)
         {
+            initResult.AsyncWaitHandle.WaitOne(binding.OpenTimeout);
             client.GrantDenyAuthentication(userId, grant);
         }
 
         public void ShareItems(int userId, List<int> shareUsers, List<int> shareFeeds, List<KeyValuePair<int, string>> shareFeedItems)
         {
+            initResult.AsyncWaitHandle.WaitOne(binding.OpenTimeout);
             client.ShareItems(userId, shareUsers, shareFeeds, shareFeedItems);
         }
 

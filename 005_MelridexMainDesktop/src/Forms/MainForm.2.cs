@@ -697,6 +697,7 @@ namespace Melridex.Main.Desktop.Forms
                 if (tpBuzz != null)
                     tpBuzz.Stop();
 
+                NotifyService.Instance.Quit();
                 Client.Instance.Logout();
 
                 miStatusOnline.Checked = false;
