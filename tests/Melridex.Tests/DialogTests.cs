@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using FeedDotNet.Common;
@@ -12,6 +14,7 @@ using Melridex.Common.User;
 using Melridex.Main.Desktop.Common;
 using Melridex.Main.Desktop.Controls;
 using Melridex.Main.Desktop.Dialogs;
+using Melridex.Main.Desktop.Forms;
 using Melridex.Main.Desktop.Notify;
 using Melridex.Main.Desktop.Properties;
 using Melridex.Main.Desktop.Utility;
@@ -48,9 +51,35 @@ namespace Melridex.Tests
 
                 Assert.NotEqual(DialogResult.OK, tryPasswords(form, tooShort, tooShort));
                 Assert.NotEqual(DialogResult.OK, tryPasswords(form, longEnough, longEnough + "b"));
+                // The error icon (Mono's ErrorWindow, placed beside the box it belongs to) stands inside the window.
+                TextBox confirm = find<TextBox>(form, "tbConfirmPassword");
+                Control icon = confirm.Parent.Controls.Cast<Control>().Single(c => c.GetType().Name == "ErrorWindow" && c.Visible);
+                Assert.Equal(confirm.Right, icon.Left);
+                Assert.True(icon.Right <= form.ClientSize.Width);
                 Assert.Equal(DialogResult.OK, tryPasswords(form, longEnough, longEnough));
                 Assert.Equal("old-secret", form.OldPassword);
                 Assert.Equal(longEnough, form.NewPassword);
+            }
+        }
+
+        [Fact]
+        public void RemovingTheLastLanguageOfTheSignUpWizardLeavesTheOthersByName()
+        {
+            using (CreateAccountForm form = new CreateAccountForm())
+            {
+                form.Show();
+                BindingFlags privateMember = BindingFlags.NonPublic | BindingFlags.Instance;
+                IList<MelridexCultureInfo> cultures = (IList<MelridexCultureInfo>)typeof(CreateAccountForm).GetField("cultures", privateMember).GetValue(form);
+                cultures.Clear();
+                cultures.Add(new MelridexCultureInfo(CultureInfo.GetCultureInfo("de")));
+                cultures.Add(new MelridexCultureInfo(CultureInfo.GetCultureInfo("fr")));
+                typeof(CreateAccountForm).GetMethod("refreshLangList", privateMember).Invoke(form, null);
+                ListBox languages = find<ListBox>(form, "lbLanguages");
+
+                languages.SelectedIndex = 1;
+                typeof(CreateAccountForm).GetMethod("deleteLanguage", privateMember).Invoke(form, null);
+
+                Assert.Equal(new[] { cultures[0].Title }, languages.Items.Cast<object>().Select(languages.GetItemText));
             }
         }
 

@@ -67,6 +67,28 @@ namespace Melridex.Tests
             }
         }
     
+        [Fact]
+        public void TrayNoticeOfNewAndSharedStoriesIsCutToTheTooltipsLength()
+        {
+            Settings.Default.CallUpgrade = false;
+            Settings.Default.Language = "en";
+            Settings.Default.AutoSignIn = false;
+
+            using (MainForm form = new MainForm())
+            {
+                try
+                {
+                    form.Show();
+                    form.ShowTrayNotification(TrayNotificationType.UnreadFeedItems, 3);
+                    form.ShowTrayNotification(TrayNotificationType.IncomingsFromFriends, 2);
+                }
+                finally
+                {
+                    release();
+                }
+            }
+        }
+
         internal static void release()
         {
             foreach (object source in new object[] { Settings.Default, UpdateChecker.Instance, RealTimeChecker.Instance, FeedExplorer.Instance,

@@ -154,7 +154,6 @@ namespace Melridex.Main.Desktop.Dialogs
             // 
             // tbNewPassword
             // 
-            this.ep.SetIconPadding(this.tbNewPassword, 3);
             this.tbNewPassword.Location = new System.Drawing.Point(170, 99);
             this.tbNewPassword.Name = "tbNewPassword";
             this.tbNewPassword.Size = new System.Drawing.Size(180, 20);
@@ -171,7 +170,6 @@ namespace Melridex.Main.Desktop.Dialogs
             // 
             // tbConfirmPassword
             // 
-            this.ep.SetIconPadding(this.tbConfirmPassword, 3);
             this.tbConfirmPassword.Location = new System.Drawing.Point(170, 129);
             this.tbConfirmPassword.Name = "tbConfirmPassword";
             this.tbConfirmPassword.Size = new System.Drawing.Size(180, 20);

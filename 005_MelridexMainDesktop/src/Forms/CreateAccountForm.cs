@@ -1257,6 +1257,9 @@ namespace Melridex.Main.Desktop.Forms
             // Assigning the same list instance again does not rebind, so DataSource is cleared
             // first to make the ListBox reread cultures.
             this.lbLanguages.DataSource = null;
+            // A new BindingContext drops the list's old binding, whose position Mono keeps and
+            // which points past the end once the last entry is removed.
+            this.lbLanguages.BindingContext = new BindingContext();
             // The list is bound directly, so cultures is the single source for the display and for
             // the languages sent at registration.
             this.lbLanguages.DataSource = this.cultures;

@@ -471,6 +471,8 @@ namespace Melridex.Main.Desktop.Forms
         private void categoryTree_CategoryRemoved(CategoryEventArgs cea)
         {
             this.removeCategoryUserFeedFromInbox(cea.Category);
+            this.fillMyFeedsPanel(Melridex.ClientLib.Client.Instance.MainUserCategory);
+            this.updateUnreadFeedItemsCount();
         }
 
         /// <summary>

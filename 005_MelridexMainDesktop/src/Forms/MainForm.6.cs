@@ -196,6 +196,7 @@ namespace Melridex.Main.Desktop.Forms
                     !uiUserFeedItem.UserFeedItem.Read)
                 {
                     uiUserFeedItem.UserFeedItem.Read = true;
+                    uiUserFeedItem.Invalidate();
                     markUserFeedItemAsRead(uiUserFeedItem.UserFeedItem);
                 }
             }
@@ -488,11 +489,11 @@ namespace Melridex.Main.Desktop.Forms
             }
 
             string trayNotificationString = trayNotificationSb.ToString();
-            // Caps the tooltip at 64 characters, so a long translated text loses its end rather
-            // than being shown in full.
-            if (trayNotificationString.Length > 64)
+            // Caps the tooltip at 63 characters, the most NotifyIcon.Text takes, so a long translated
+            // text loses its end rather than being shown in full.
+            if (trayNotificationString.Length > 63)
             {
-                trayNotificationString = trayNotificationString.Substring(0, 64);
+                trayNotificationString = trayNotificationString.Substring(0, 63);
             }
 
             niIcon.Text = trayNotificationString;

@@ -1167,6 +1167,9 @@ namespace Melridex.Main.Desktop.Forms
 			// Clearing DataSource first forces a rebind. Assigning the same list instance again
 			// would not refresh the ListBox after cultures changed.
 			lbLanguages.DataSource = null;
+			// A new BindingContext drops the list's old binding, whose position Mono keeps and
+			// which points past the end once the last entry is removed.
+			lbLanguages.BindingContext = new BindingContext();
 			lbLanguages.DataSource = cultures;
 			// "Title" must name a property of MelridexCultureInfo. If that property is renamed,
 			// the list falls back to showing ToString() without any error.
