@@ -129,6 +129,23 @@ namespace Melridex.Tests
         }
 
         [Fact]
+        public void FeedCardMenuOpensThePropertiesAndTheReviewOfItsFeed()
+        {
+            UserFeed userFeed = signIn(ReadStoriesMode.ReadOnline);
+            UIUserFeed card = new UIUserFeed(userFeed);
+            List<UserFeed> properties = new List<UserFeed>(), reviews = new List<UserFeed>();
+            card.FeedProperties += properties.Add;
+            card.FeedReviewAndRate += reviews.Add;
+
+            card.ContextMenuStrip.Items["miFeedProperties"].PerformClick();
+            card.ContextMenuStrip.Items["miFeedReviewAndRate"].PerformClick();
+
+            Assert.Equal("Properties...", card.ContextMenuStrip.Items["miFeedProperties"].Text);
+            Assert.Equal(new List<UserFeed> { userFeed }, properties);
+            Assert.Equal(new List<UserFeed> { userFeed }, reviews);
+        }
+
+        [Fact]
         public void FeedCardDroppedOnACategoryMovesTheFeedAndRaisesCategoryChanged()
         {
             UserFeed userFeed = signIn(ReadStoriesMode.ReadOnline);

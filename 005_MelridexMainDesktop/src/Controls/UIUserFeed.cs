@@ -20,6 +20,8 @@ namespace Melridex.Main.Desktop.Controls
         public event UserFeedEventHandler CategoryChanged;
         public event UserFeedEventHandler UserFeedRemoving;
         public event EventHandler WhoReadsThisFeed;
+        public event UserFeedEventHandler FeedProperties;
+        public event UserFeedEventHandler FeedReviewAndRate;
 
         private UserFeed userFeed;
         private string textMyTags = string.Empty;
@@ -37,6 +39,8 @@ namespace Melridex.Main.Desktop.Controls
             this.userFeed = userFeed;
             this.OpenHeight = 120;
 
+            AddMenuItem("miFeedProperties", new EventHandler(miFeedProperties_Click));
+            AddMenuItem("miFeedReviewAndRate", new EventHandler(miFeedReviewAndRate_Click));
             AddMenuItem("miWhoReadsThisFeed", new EventHandler(miWhoReadsThisFeed_Click));
             AddMenuItem("miDelete", new EventHandler(miDelete_Click));
 
@@ -59,6 +63,18 @@ namespace Melridex.Main.Desktop.Controls
         {
             if (CategoryChanged != null)
             { CategoryChanged(userFeed); }
+        }
+
+        private void miFeedProperties_Click(object sender, EventArgs e)
+        {
+            if (FeedProperties != null)
+            { FeedProperties(userFeed); }
+        }
+
+        private void miFeedReviewAndRate_Click(object sender, EventArgs e)
+        {
+            if (FeedReviewAndRate != null)
+            { FeedReviewAndRate(userFeed); }
         }
 
         private void miWhoReadsThisFeed_Click(object sender, EventArgs e)

@@ -261,6 +261,8 @@ namespace Melridex.Main.Desktop.Forms
                 uiFeed.UserFeedRemoving += new UIUserFeed.UserFeedEventHandler(this.uiFeed_UserFeedRemoving);
                 uiFeed.OpenCloseChanged += new System.EventHandler(this.uiFeed_OpenCloseChanged);
                 uiFeed.WhoReadsThisFeed += new System.EventHandler(this.uiFeed_WhoReadsThisFeed);
+                uiFeed.FeedProperties += new UIUserFeed.UserFeedEventHandler(this.uiFeed_FeedProperties);
+                uiFeed.FeedReviewAndRate += new UIUserFeed.UserFeedEventHandler(this.uiFeed_FeedReviewAndRate);
                 this.pnlMyFeeds.Controls.Add(uiFeed);
             }
 
@@ -279,6 +281,24 @@ namespace Melridex.Main.Desktop.Forms
         private void uiFeed_WhoReadsThisFeed(object sender, EventArgs e)
         {
             this.WhoReadsThisFeed(this.selectedFeed.XmlUri.Uri, this.selectedFeedTitle);
+        }
+
+        /// <summary>
+        /// Opens the feed's properties; their reviews tab loads the reviews of the feed.
+        /// </summary>
+        private void uiFeed_FeedProperties(UserFeed userFeed)
+        {
+            new FeedPropertiesForm(userFeed).ShowDialog();
+        }
+
+        /// <summary>
+        /// Opens the user's own rating and review of the feed; ReviewForm saves it.
+        /// </summary>
+        private void uiFeed_FeedReviewAndRate(UserFeed userFeed)
+        {
+            Melridex.Main.Desktop.Dialogs.ReviewForm reviewForm = new Melridex.Main.Desktop.Dialogs.ReviewForm();
+            reviewForm.UserFeed = userFeed;
+            reviewForm.ShowDialog();
         }
 
         /// <summary>
