@@ -132,10 +132,14 @@ namespace Melridex.ClientLib
 
                 List<UserFeedItem> newUserFeedItems = new List<UserFeedItem>();
                 List<UserFeedItem> votedUpdatedUserFeedItems = new List<UserFeedItem>();
+                // LoopCompleted reports the stories read from the user's feeds, new or not: UpdateChecker
+                // polls while there are any, and MainForm counts the first loop done once stories came.
+                int readUserFeedItemsCount = 0;
 
                 foreach (UserFeed userFeed in Client.Instance.GetAllUserFeeds())
                 {
                     List<UserFeedItem> userFeedItems = readUserFeedItems(userFeed, since);
+                    readUserFeedItemsCount += userFeedItems.Count;
 
                     if (setting.TrackStoriesUpdates)
                     {
@@ -158,7 +162,7 @@ namespace Melridex.ClientLib
                     onVotedUpdatesAvailable(new FeedExplorerEventArgs(votedUpdatedUserFeedItems));
                 }
 
-                onLoopCompleted(new AmountEventArgs(newUserFeedItems.Count));
+                onLoopCompleted(new AmountEventArgs(readUserFeedItemsCount));
             }
             catch (Exception ex)
             {

@@ -38,7 +38,7 @@ namespace MelridexServer
         }
         private sealed class Vote { public int UserId, FeedId; public string Hash; public byte Value; public DateTime At; public long Seq; }
         private sealed class ReadMark { public int UserId; public string Hash; public bool Read; }
-        private sealed class ItemTag { public int UserId; public string Hash; public List<string> Tags; }
+        private sealed class ItemTag { public int UserId; public int FeedId; public string Hash; public List<string> Tags; }
         private sealed class Link { public int From, To; public string Message; public bool Accepted; public long Seq; }
         private sealed class Share { public int To; public ShareItem Item; public bool Received; public long Seq; }
         private sealed class Invite { public string Code; public int Owner; public bool Taken; }
@@ -544,6 +544,7 @@ namespace MelridexServer
             ItemTag tags = itemTags.FirstOrDefault(x => x.UserId == me.Id && x.Hash == form.HashUri);
             if (tags == null)
                 itemTags.Add(tags = new ItemTag { UserId = me.Id, Hash = form.HashUri });
+            tags.FeedId = form.FeedId;
             tags.Tags = form.UserTags;
             return new StatusDocument(true);
         }
@@ -686,9 +687,22 @@ namespace MelridexServer
 
         internal BaseDocument MarkSharesReceived(Account me, SharesReceivedForm form)
         {
-            foreach (Share share in shares.Where(s => s.To == me.Id && form.ShareItems.Any(i => i.SenderUserId == s.Item.SenderUserId && i.SentDateTime == s.Item.SentDateTime)))
+            foreach (Share share in shares.Where(s => s.To == me.Id && form.ShareItems.Any(i => i.SenderUserId == s.Item.SenderUserId && Shared(i) == Shared(s.Item))))
                 share.Received = true;
             return new StatusDocument(true);
+        }
+
+        /// <summary>
+        /// What a share item hands on. The copies the notify channel sends carry a later SentDateTime than the stored
+        /// share, so a received mark is matched by sender and by this.
+        /// </summary>
+        private static string Shared(ShareItem item)
+        {
+            if (item is ShareUser)
+                return "user " + ((ShareUser)item).User.ID;
+            if (item is ShareFeed)
+                return "feed " + ((ShareFeed)item).FeedMetadata.FeedID;
+            return "story " + ((ShareFeedItem)item).FeedItemMetadata.HashUri;
         }
 
         internal BaseDocument SharingHistory(Account me, ObjectForm form)
@@ -743,7 +757,7 @@ namespace MelridexServer
 
         internal BaseDocument FeedsFromHotFeedTags(TagsLanguagesForm form)
         {
-            return new FeedListDocument(subscriptions.SelectMany(s => s.Tags.Where(t => form.Tags.Any(w => Same(w, t))).Select(t => s.FeedId))
+            return new FeedListDocument(FeedTagPairs().Where(p => form.Tags.Any(w => Same(w, p.Value))).Select(p => p.Key)
                 .GroupBy(id => id).OrderByDescending(g => g.Count()).Select(g => FeedOut(FeedById(g.Key))).ToList());
         }
 
@@ -842,7 +856,16 @@ namespace MelridexServer
 
         private List<TagVote> FeedTags(int feedId)
         {
-            return Count(subscriptions.Where(s => s.FeedId == feedId).SelectMany(s => s.Tags));
+            return Count(FeedTagPairs().Where(p => p.Key == feedId).Select(p => p.Value));
+        }
+
+        /// <summary>
+        /// Each feed id with a tag of it: the tags its subscribers gave the feed and those users gave its stories.
+        /// </summary>
+        private IEnumerable<KeyValuePair<int, string>> FeedTagPairs()
+        {
+            return subscriptions.SelectMany(s => s.Tags.Select(t => new KeyValuePair<int, string>(s.FeedId, t)))
+                .Concat(itemTags.SelectMany(x => x.Tags.Select(t => new KeyValuePair<int, string>(x.FeedId, t))));
         }
 
         private static List<TagVote> Count(IEnumerable<string> tags)

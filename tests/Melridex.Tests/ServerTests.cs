@@ -217,6 +217,22 @@ namespace Melridex.Tests
         }
 
         [Fact]
+        public void StoryTagsMakeTheirFeedAHotFeedWithThatTag()
+        {
+            ServerFixture.SignUp("gina");
+            int feedId = ServerFixture.Subscribe("sample.rss", ServerFixture.RootCategory());
+            UserFeedItemTagsForm tags = new UserFeedItemTagsForm();
+            tags.HashUri = ServerFixture.Story("Newer story").HashUri;
+            tags.FeedId = feedId;
+            tags.UserTags = new List<string> { "launch" };
+            Assert.False(ServerFixture.Run(MethodNames.TAG_SaveUserFeedItemTags, tags).ContainsError);
+
+            List<MelridexFeed> hot = ((FeedListDocument)ServerFixture.Run(MethodNames.FEED_GetFeedsFromHotFeedTags, new TagsLanguagesForm(new List<string> { "Launch" })).Document).FeedList;
+            Assert.Equal(feedId, hot.Single().FeedID);
+            Assert.Equal("launch", ServerFixture.Init().UserFeeds.Single().FeedTags.Single().Tag);
+        }
+
+        [Fact]
         public void HistoryHoldsVotedStoriesAndSearchFindsUnreadOnesByText()
         {
             ServerFixture.SignUp("fred");

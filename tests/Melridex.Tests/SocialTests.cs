@@ -191,6 +191,10 @@ namespace Melridex.Tests
             ShareFeedItem inHistory = (ShareFeedItem)((ShareHistoryDocument)As(dora, MethodNames.FRIEND_GetSharingHistory, new ObjectForm(carl.Id)).Document).ShareItems.Single();
             Assert.Equal("Newer story", inHistory.MelridexFeedItem.Title);
             Assert.Equal(feedId, inHistory.MelridexFeedItem.ParentMelridexFeed.FeedID);
+
+            // Marked received as the recipient's program does with the notified items, the share is not handed out again.
+            new MarkService().MarkShareItemsAsReceived(shared);
+            Assert.Empty(((PublisherUpdateDocument)new PublisherService().GetUpdates(GetUpdatesMode.ShareItems).Document).PublisherUpdate.ShareItems);
         }
 
         [Fact]

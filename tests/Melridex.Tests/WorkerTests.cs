@@ -30,7 +30,7 @@ namespace Melridex.Tests
         }
 
         [Fact]
-        public void FeedExplorerReportsNewStoriesOnceAndCountsThem()
+        public void FeedExplorerReportsNewStoriesOnceAndCountsTheStoriesItRead()
         {
             signIn("explorer.rss", "http://explorer.example/known");
             List<FeedExplorerEventArgs> updates = new List<FeedExplorerEventArgs>();
@@ -56,7 +56,7 @@ namespace Melridex.Tests
                 FeedExplorer.Instance.LoopCompleted -= onLoop;
             }
 
-            Assert.Equal(new[] { 2, 0 }, amounts.ToArray());
+            Assert.Equal(new[] { 3, 3 }, amounts.ToArray());
             Assert.Single(updates);
             Assert.Equal(new[] { "First new story", "Second new story" }, updates[0].UserFeedItems.Select(i => i.Title).ToArray());
             Assert.All(updates[0].UserFeedItems, i => Assert.Equal(5, i.FeedId));

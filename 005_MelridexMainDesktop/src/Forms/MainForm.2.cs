@@ -804,6 +804,12 @@ namespace Melridex.Main.Desktop.Forms
                 
                 fillMyFeedsPanel(Client.Instance.MainUserCategory);
                 addUserFeedItems(Client.Instance.GetAllUserFeedItems(), true);
+                // The unread stories loaded at sign-in reach the ticker, as the explorer's new ones do.
+                foreach (UserFeedItem item in Client.Instance.GetAllUserFeedItems())
+                {
+                    if (!item.Read)
+                        Melridex.Controls.Ticker.TickerController.Instance.AddUnreadStory(item);
+                }
 
                 u.Invoke(new OperationEventArgs(InternalOperation.InitAccount, true));
             }
