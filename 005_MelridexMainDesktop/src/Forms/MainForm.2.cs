@@ -803,13 +803,15 @@ namespace Melridex.Main.Desktop.Forms
                 tpFriends.FillFriends(initDoc.Friends);
                 
                 fillMyFeedsPanel(Client.Instance.MainUserCategory);
-                addUserFeedItems(Client.Instance.GetAllUserFeedItems(), true);
-                // The unread stories loaded at sign-in reach the ticker, as the explorer's new ones do.
-                foreach (UserFeedItem item in Client.Instance.GetAllUserFeedItems())
+                List<UserFeedItem> userFeedItems = Client.Instance.GetAllUserFeedItems();
+                // The unread stories loaded at sign-in reach the ticker, as the explorer's new ones do;
+                // before addUserFeedItems, which sorts the list in place.
+                foreach (UserFeedItem item in userFeedItems)
                 {
                     if (!item.Read)
                         Melridex.Controls.Ticker.TickerController.Instance.AddUnreadStory(item);
                 }
+                addUserFeedItems(userFeedItems, true);
 
                 u.Invoke(new OperationEventArgs(InternalOperation.InitAccount, true));
             }
