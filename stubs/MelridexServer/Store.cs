@@ -67,6 +67,7 @@ namespace MelridexServer
         private readonly List<ItemTag> itemTags = new List<ItemTag>();
         private readonly List<Link> links = new List<Link>();
         private readonly List<Share> shares = new List<Share>();
+        private readonly List<Share> earlyMarks = new List<Share>();
         private readonly List<Invite> invites = new List<Invite>();
 
         public Store(NameValueCollection settings)
@@ -648,8 +649,20 @@ namespace MelridexServer
         {
             List<ShareItem> items = SharedBy(me, form.ShareUsers, form.ShareFeeds, form.ShareFeedItems);
             foreach (int recipient in form.Recipients)
-                shares.AddRange(items.Select(i => new Share { To = UserById(recipient).Id, Item = i, Seq = ++seq }));
+                shares.AddRange(items.Select(i => new Share { To = UserById(recipient).Id, Item = i, Seq = ++seq, Received = TakeEarlyMark(UserById(recipient).Id, i) }));
             return new StatusDocument(true);
+        }
+
+        /// <summary>
+        /// The recipient's program marks a share received as soon as the notify brings it, which can be before the
+        /// sender's ShareItems has stored it; such a mark is kept until then.
+        /// </summary>
+        private bool TakeEarlyMark(int to, ShareItem item)
+        {
+            int at = earlyMarks.FindIndex(m => m.To == to && Same(m.Item, item));
+            if (at >= 0)
+                earlyMarks.RemoveAt(at);
+            return at >= 0;
         }
 
         /// <summary>
@@ -687,9 +700,19 @@ namespace MelridexServer
 
         internal BaseDocument MarkSharesReceived(Account me, SharesReceivedForm form)
         {
-            foreach (Share share in shares.Where(s => s.To == me.Id && form.ShareItems.Any(i => i.SenderUserId == s.Item.SenderUserId && Shared(i) == Shared(s.Item))))
-                share.Received = true;
+            foreach (ShareItem item in form.ShareItems)
+            {
+                List<Share> found = shares.Where(s => s.To == me.Id && !s.Received && Same(item, s.Item)).ToList();
+                found.ForEach(s => s.Received = true);
+                if (found.Count == 0)
+                    earlyMarks.Add(new Share { To = me.Id, Item = item });
+            }
             return new StatusDocument(true);
+        }
+
+        private static bool Same(ShareItem one, ShareItem other)
+        {
+            return one.SenderUserId == other.SenderUserId && Shared(one) == Shared(other);
         }
 
         /// <summary>

@@ -63,6 +63,23 @@ namespace Melridex.Tests
         }
 
         [Fact]
+        public void ForgotPasswordWithEmptyFieldsShowsEachMessageBesideItsBox()
+        {
+            using (RetrievePasswordForm form = new RetrievePasswordForm())
+            {
+                form.Show();
+                find<Button>(form, "btnGetPassword").PerformClick();
+                foreach (string name in new[] { "txtUsername", "cbSecureQuestion", "txtSecureAnswer" })
+                {
+                    Control box = find<Control>(form, name);
+                    Control icon = box.Parent.Controls.Cast<Control>().Single(c => c.GetType().Name == "ErrorWindow" && c.Visible && c.Top >= box.Top && c.Top < box.Bottom);
+                    Assert.Equal(box.Right + 3, icon.Left);
+                    Assert.True(icon.Right <= form.ClientSize.Width);
+                }
+            }
+        }
+
+        [Fact]
         public void RemovingTheLastLanguageOfTheSignUpWizardLeavesTheOthersByName()
         {
             using (CreateAccountForm form = new CreateAccountForm())

@@ -195,6 +195,22 @@ namespace Melridex.Tests
             // Marked received as the recipient's program does with the notified items, the share is not handed out again.
             new MarkService().MarkShareItemsAsReceived(shared);
             Assert.Empty(((PublisherUpdateDocument)new PublisherService().GetUpdates(GetUpdatesMode.ShareItems).Document).PublisherUpdate.ShareItems);
+
+            // Shared again, the notice and its mark come before the sender's ShareItems is stored: the same holds.
+            arrived.Reset();
+            NotifyService.Instance.ItemsShared += onShared;
+            try
+            {
+                SendUntilReceived(() => carls.ShareItems(dora.Id, form.ShareUsers, form.ShareFeeds, form.ShareFeedItems), arrived);
+            }
+            finally
+            {
+                NotifyService.Instance.ItemsShared -= onShared;
+            }
+            new MarkService().MarkShareItemsAsReceived(shared);
+            Assert.False(As(carl, MethodNames.FRIEND_ShareItems, form).ContainsError);
+            Client.Instance.SessionGuid = dora.Session;
+            Assert.Empty(((PublisherUpdateDocument)new PublisherService().GetUpdates(GetUpdatesMode.ShareItems).Document).PublisherUpdate.ShareItems);
         }
 
         [Fact]

@@ -89,6 +89,10 @@ namespace Melridex.Tests
             try
             {
                 Assert.Equal(items, titlesLeftToRight(form).ToArray());
+                // A story read since it was added drops out of the ticker and its count.
+                items[1].Read = true;
+                tick(form);
+                Assert.Equal(new[] { items[0], items[2] }, titlesLeftToRight(form).ToArray());
             }
             finally
             {

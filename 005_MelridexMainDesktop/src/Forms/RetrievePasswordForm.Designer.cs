@@ -57,7 +57,6 @@ namespace Melridex.Main.Desktop.Forms {
             // 
             this.cbSecureQuestion.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cbSecureQuestion.FormattingEnabled = true;
-            this.ep.SetIconPadding(this.cbSecureQuestion, 3);
             this.cbSecureQuestion.Location = new System.Drawing.Point(261, 281);
             this.cbSecureQuestion.Name = "cbSecureQuestion";
             this.cbSecureQuestion.Size = new System.Drawing.Size(208, 21);
@@ -65,7 +64,6 @@ namespace Melridex.Main.Desktop.Forms {
             // 
             // txtSecureAnswer
             // 
-            this.ep.SetIconPadding(this.txtSecureAnswer, 3);
             this.txtSecureAnswer.Location = new System.Drawing.Point(261, 308);
             this.txtSecureAnswer.MaxLength = 100;
             this.txtSecureAnswer.Name = "txtSecureAnswer";
@@ -75,7 +73,6 @@ namespace Melridex.Main.Desktop.Forms {
             // txtEmailPrivate
             // 
             this.txtEmailPrivate.Enabled = false;
-            this.ep.SetIconPadding(this.txtEmailPrivate, 3);
             this.txtEmailPrivate.Location = new System.Drawing.Point(261, 213);
             this.txtEmailPrivate.MaxLength = 150;
             this.txtEmailPrivate.Name = "txtEmailPrivate";
@@ -84,7 +81,6 @@ namespace Melridex.Main.Desktop.Forms {
             // 
             // txtUsername
             // 
-            this.ep.SetIconPadding(this.txtUsername, 3);
             this.txtUsername.Location = new System.Drawing.Point(261, 187);
             this.txtUsername.MaxLength = 50;
             this.txtUsername.Name = "txtUsername";

@@ -36,6 +36,12 @@ namespace Melridex.Main.Desktop.Forms {
         }
 
         private void RetrievePasswordForm_Load(object sender, EventArgs e) {
+            // Set once the form is scaled: set in InitializeComponent, Mono moved the error icons a second time.
+            this.ep.SetIconPadding(this.cbSecureQuestion, 3);
+            this.ep.SetIconPadding(this.txtSecureAnswer, 3);
+            this.ep.SetIconPadding(this.txtEmailPrivate, 3);
+            this.ep.SetIconPadding(this.txtUsername, 3);
+
             if (Settings.Default.KeepWindowOnTop) {
                 this.TopMost = true;
             }

@@ -87,17 +87,20 @@ namespace Melridex.Controls.Ticker
             }
         }
 
+        /// <summary>
+        /// The stories are the program's own objects, so one read since it was added drops out.
+        /// </summary>
         internal List<UserFeedItem> GetUnreadStories()
         {
             lock (unreadStories)
             {
-                return new List<UserFeedItem>(unreadStories);
+                return unreadStories.FindAll(userFeedItem => !userFeedItem.Read);
             }
         }
 
         internal int UnreadStoryCount
         {
-            get { lock (unreadStories) { return unreadStories.Count; } }
+            get { return GetUnreadStories().Count; }
         }
 
         internal void OnLinkClicked(UserFeedItem userFeedItem)
