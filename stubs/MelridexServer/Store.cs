@@ -648,8 +648,8 @@ namespace MelridexServer
         internal BaseDocument ShareItems(Account me, ShareItemsForm form)
         {
             List<ShareItem> items = SharedBy(me, form.ShareUsers, form.ShareFeeds, form.ShareFeedItems);
-            foreach (int recipient in form.Recipients)
-                shares.AddRange(items.Select(i => new Share { To = UserById(recipient).Id, Item = i, Seq = ++seq, Received = TakeEarlyMark(UserById(recipient).Id, i) }));
+            foreach (int to in form.Recipients.Select(recipient => UserById(recipient).Id))
+                shares.AddRange(items.Select(i => new Share { To = to, Item = i, Seq = ++seq, Received = TakeEarlyMark(to, i) }));
             return new StatusDocument(true);
         }
 
