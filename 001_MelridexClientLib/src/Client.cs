@@ -456,6 +456,9 @@ namespace Melridex.ClientLib {
         /// </summary>
         private void createCategoryFromOutlines(XmlNodeList xmlNodeList, MelridexCategory mainCategory) {
             foreach(XmlNode outlineItem in xmlNodeList) {
+                if(outlineItem.Attributes == null) {
+                    continue;
+                }
                 if(outlineItem.Attributes["type"] != null) {
                     if(outlineItem.Attributes["type"].Value == "rss") {
                         UserFeed uf = new UserFeed();

@@ -152,6 +152,11 @@ namespace Melridex.Tests
             {
                 File.Delete(fileName);
             }
+
+            // A comment among the outlines is passed over.
+            MelridexCategory commented = Client.Instance.GetCategoryFromOpmlFile("<opml version=\"1.0\"><head><title>Mine</title></head><body>"
+                + "<!-- exported --><outline type=\"rss\" text=\"Top feed\" xmlUrl=\"http://example.org/top.xml\" /></body></opml>");
+            Assert.Equal("Mine[Top feed=http://example.org/top.xml]()", describe(commented));
         }
 
         [Fact]
