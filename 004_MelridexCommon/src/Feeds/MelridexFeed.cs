@@ -65,7 +65,7 @@ namespace Melridex.Common.Feeds
         [DataMember]
         public new string HashUri
         {
-            get { return Encryption.GetSHA1FromString(base.XmlUri.Uri); }
+            get { return base.XmlUri == null ? null : Encryption.GetSHA1FromString(base.XmlUri.Uri); }
             set { }
         }
 
