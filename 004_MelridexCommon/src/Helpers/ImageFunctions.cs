@@ -70,7 +70,9 @@ namespace Melridex.Common.Helpers
         {
             // Loads the file and applies the same fit-within-limits rule as the bitmap overload.
             Bitmap b = (Bitmap)Image.FromFile(path);
-            return CreateThumbnail(b, maxWidth, maxHeigth);
+            Bitmap result = CreateThumbnail(b, maxWidth, maxHeigth);
+            if (result != b) b.Dispose();
+            return result;
         }
     }
 }
