@@ -186,6 +186,8 @@ namespace Melridex.Tests
 
             cards.Sort(new UIUserFeedItemComparerDateTime());
             Assert.Equal(new[] { b, a, c }, cards);
+            UIUserFeedItem undated = inboxCard(new UserFeedItem { FeedId = 7, Title = "undated" });
+            Assert.Equal(0, new UIUserFeedItemComparerDateTime().Compare(undated, undated));
 
             cards.Sort(new UIUserFeedItemComparerRating());
             Assert.Equal(new[] { a, c, b }, cards);

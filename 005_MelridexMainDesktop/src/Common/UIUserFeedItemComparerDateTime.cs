@@ -15,10 +15,9 @@ namespace Melridex.Main.Desktop.Common
         /// </summary>
         public int Compare(UIUserFeedItem x, UIUserFeedItem y)
         {
-            // Items with no date fall back to the current time, so they sort at the top. Since the
-            // time is read on each call, such items are not ordered in a stable way among
-            // themselves.
-            DateTime def = DateTime.UtcNow;
+            // Items with no date fall back to the latest possible time, so they sort at the top
+            // and compare as equal among themselves.
+            DateTime def = DateTime.MaxValue;
 
             if (x.UserFeedItem.Updated.HasValue)
             {
@@ -29,7 +28,7 @@ namespace Melridex.Main.Desktop.Common
                 def = x.UserFeedItem.Published.Value;
             }
 
-            DateTime second = DateTime.UtcNow;
+            DateTime second = DateTime.MaxValue;
 
             if (y.UserFeedItem.Updated.HasValue)
             {
