@@ -171,6 +171,7 @@ namespace Melridex.Main.Desktop.Controls
 			if (tv.SelectedNode == null)
 			{
 				e.Cancel = true;
+				return;
 			}
 			if (tv.SelectedNode == tv.Nodes[0])
 			{
@@ -211,8 +212,13 @@ namespace Melridex.Main.Desktop.Controls
 				{
 					if (e.Label != null)
 					{
+						string oldTitle = newCategory.Title;
 						newCategory.Title = e.Label;
 						this.renameCategory(newCategory, e);
+						if (e.CancelEdit)
+						{
+							newCategory.Title = oldTitle;
+						}
 					}
 				}
 				else
@@ -265,6 +271,7 @@ namespace Melridex.Main.Desktop.Controls
 			catch (Exception x)
 			{
 				Log4.Error("Add category failed.", x);
+				node.Remove();
 			}
 			finally
 			{
@@ -329,6 +336,7 @@ namespace Melridex.Main.Desktop.Controls
 			catch (Exception x)
 			{
 				Log4.Error("Rename category failed.", x);
+				e.CancelEdit = true;
 			}
 			finally
 			{
