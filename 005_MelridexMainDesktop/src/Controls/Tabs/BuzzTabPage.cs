@@ -89,11 +89,10 @@ namespace Melridex.Main.Desktop.Controls.Tabs
             {
                 BuzzManager.Instance.BuzzSetting.AnalyzeBuzzPeriodDays = (int)Settings.Default.AnalyzeBuzzPeriod;
             }
-            if (executing && e.PropertyName == "MinBuzzSources")
+            if (e.PropertyName == "MinBuzzSources")
             {
-                // The property assigned here is AnalyzeBuzzPeriodDays, even though MinBuzzSources
-                // is the setting that changed.
-                BuzzManager.Instance.BuzzSetting.AnalyzeBuzzPeriodDays = (int)Settings.Default.MinBuzzSources;
+                if (executing)
+                    BuzzManager.Instance.BuzzSetting.MinBuzzSources = (int)Settings.Default.MinBuzzSources;
                 refilterBuzz();
             }
         }
