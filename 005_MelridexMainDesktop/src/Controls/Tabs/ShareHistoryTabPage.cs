@@ -67,7 +67,7 @@ namespace Melridex.Main.Desktop.Controls.Tabs {
                 // Entries already shown (same FeedID, HashUri or user ID) are skipped, so
                 // duplicates in the list appear once; entries whose payload is null are skipped
                 // too.
-                if (shareItems[i] is ShareFeed && !isExist((ShareFeed)shareItems[i]) && ((ShareFeed)shareItems[i]).MelridexFeed != null) {
+                if (shareItems[i] is ShareFeed && ((ShareFeed)shareItems[i]).MelridexFeed != null && !isExist((ShareFeed)shareItems[i])) {
                     UIFeed uiFeed = new UIFeed(((ShareFeed)shareItems[i]).MelridexFeed);
                     uiFeed.AddedToMyFeeds += new EventHandler(uiFeed_AddedToMyFeeds);
                     uiFeed.WhoReadsThisFeed += new EventHandler(uiFeed_WhoReadsThisFeed);
@@ -75,7 +75,7 @@ namespace Melridex.Main.Desktop.Controls.Tabs {
                     uiFeed.Dock = System.Windows.Forms.DockStyle.Top;
                     uiFeed.Unread = markAsNew;
                     ContentPanel.Controls.Add(uiFeed);
-                } else if (shareItems[i] is ShareFeedItem && !isExist((ShareFeedItem)shareItems[i]) && ((ShareFeedItem)shareItems[i]).MelridexFeedItem != null) {
+                } else if (shareItems[i] is ShareFeedItem && ((ShareFeedItem)shareItems[i]).MelridexFeedItem != null && !isExist((ShareFeedItem)shareItems[i])) {
                     UIFeedItem uiFeedItem = new UIFeedItem(((ShareFeedItem)shareItems[i]).MelridexFeedItem);
                     uiFeedItem.AddedToMyFeeds += new EventHandler(uiFeedItem_AddedToMyFeeds);
                     uiFeedItem.Recommend += new EventHandler(uiFeedItem_Recommend);
@@ -85,7 +85,7 @@ namespace Melridex.Main.Desktop.Controls.Tabs {
                     uiFeedItem.Dock = System.Windows.Forms.DockStyle.Top;
                     uiFeedItem.Unread = markAsNew;
                     ContentPanel.Controls.Add(uiFeedItem);
-                } else if (shareItems[i] is ShareUser && !isExist((ShareUser)shareItems[i]) && ((ShareUser)shareItems[i]).User != null) {
+                } else if (shareItems[i] is ShareUser && ((ShareUser)shareItems[i]).User != null && !isExist((ShareUser)shareItems[i])) {
                     UIUser uiUser = new UIUser(((ShareUser)shareItems[i]).User, null);
                     uiUser.TabIndex = GetNextFreeTabIndex();
                     uiUser.AddToContacts += new EventHandler(uiUser_AddToContacts);
@@ -177,7 +177,15 @@ namespace Melridex.Main.Desktop.Controls.Tabs {
                 BeginInvoke(new ServiceExecutionCompletedDelegate(fillShareItemsFromServerCompleted), er);
             } catch (Exception ex) {
                 Log4.Error("Get Sharing History failed.", ex);
+                if (!IsDisposed && IsHandleCreated) {
+                    BeginInvoke(new Action<string>(fillShareItemsFromServerFailed), ex.Message);
+                }
             }
+        }
+
+        private void fillShareItemsFromServerFailed(string message) {
+            Handler.tsProgress.Visible = false;
+            System.Windows.Forms.MessageBox.Show(message);
         }
 
         /// <summary>
