@@ -44,8 +44,8 @@ namespace Melridex.Main.Desktop.Controls.Tabs {
         }
 
         /// <summary>
-        /// Runs off the UI thread; failures here are only logged, so the progress indicator stays
-        /// visible and no startup result is raised.
+        /// Runs off the UI thread; failures here are logged, then the progress indicator is hidden
+        /// and a failed startup result is raised on the UI thread.
         /// </summary>
         void executeCompleted(IAsyncResult ar) {
             try {
@@ -58,6 +58,12 @@ namespace Melridex.Main.Desktop.Controls.Tabs {
             }
             catch (Exception ex) {
                 Log4.Error("Get Statistics failed.", ex);
+                this.BeginInvoke(new MethodInvoker(delegate {
+                    Handler.tsProgress.Visible = false;
+                    if (Handler.CurrentApplicationState == ApplicationState.Initializing) {
+                        this.TabOperationCompleted(new OperationEventArgs(InternalOperation.StartUpModule, StartUpModule.Statistics, false));
+                    }
+                }));
             }
         }
 
