@@ -30,6 +30,7 @@ namespace Melridex.Main.Desktop.Controls
         {
             if (disposing && (components != null))
             {
+                Properties.Settings.Default.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(Default_PropertyChanged);
                 components.Dispose();
             }
 
