@@ -194,7 +194,7 @@ namespace Melridex.Main.Desktop.Dialogs
 				{
 					Response response = mainService.Execute(MethodNames.FEED_CreateFeed, form);
 
-					// The buttons are re-enabled only after Execute returns. They stay disabled
+					// The buttons are re-enabled only after Execute returns or throws. They stay disabled
 					// while the server call runs, so the dialog cannot be finished or cancelled
 					// twice.
 					this.Cursor = Cursors.Default;
@@ -238,6 +238,10 @@ namespace Melridex.Main.Desktop.Dialogs
 				catch (Exception ex)
 				{
 					Log4.Error("Create feed failed.", ex);
+
+					this.btnBack.Enabled = true;
+					this.btnCancel.Enabled = true;
+					this.btnNext.Enabled = true;
 				}
 				finally
 				{
