@@ -98,11 +98,7 @@ namespace Melridex.Main.Desktop.Dialogs
                 }
                 else
                 {
-                    if (ex.InnerException != null)
-                    {
-                        clientErrors.Add(new Error(ErrorString.SYSTEM_UNKNOWN_ERROR, ErrorLevel.ERROR));
-
-                    }
+                    clientErrors.Add(new Error(ErrorString.SYSTEM_UNKNOWN_ERROR, ErrorLevel.ERROR));
                 }
             }
 
@@ -496,8 +492,6 @@ namespace Melridex.Main.Desktop.Dialogs
                         lvProperties.Groups["Extensions"]
                     )
                 );
-
-                break;
             }
         }
 
