@@ -117,9 +117,9 @@ namespace Melridex.Main.Desktop.Dialogs
                     }
                     catch (Exception ex)
                     {
-                        // On a parse error the wizard has already moved to the second panel and
-                        // shows an empty tree.
+                        // On a parse error the wizard returns to the first panel.
                         MelridexMessageBox.ShowError(ex.Message);
+                        btnBack_Click(this, EventArgs.Empty);
                     }
                 }
                 else
@@ -348,11 +348,15 @@ namespace Melridex.Main.Desktop.Dialogs
                         else
                         {
                             Log4.Error("Create categories for OPML failed.");
+                            MelridexMessageBox.ShowErrors(resp.Errors);
+                            showImportResultAndClose(false);
                         }
                     }
                     catch (Exception ex)
                     {
                         Log4.Error("Create categories for OPML failed.", ex);
+                        MelridexMessageBox.ShowError(Melridex.Common.Errors.ErrorString.SYSTEM_UNKNOWN_ERROR);
+                        showImportResultAndClose(false);
                     }
                     finally
                     {
@@ -441,8 +445,13 @@ namespace Melridex.Main.Desktop.Dialogs
             }
             catch (Exception ex)
             {
-                // Failures here are only logged; the dialog stays open with the marquee running.
+                // Failures here are logged, shown to the user and the dialog is closed.
                 Log4.Error("Import OPML failed.", ex);
+                this.BeginInvoke(new MethodInvoker(delegate
+                {
+                    MelridexMessageBox.ShowError(Melridex.Common.Errors.ErrorString.SYSTEM_UNKNOWN_ERROR);
+                    showImportResultAndClose(false);
+                }));
             }
         }
 
