@@ -55,6 +55,7 @@ namespace Melridex.Main.Desktop.Dialogs
       // The icon resource is written into a memory stream so WPF's IconBitmapDecoder can read it;
       // the first frame becomes the window icon.
       Melridex.Main.Desktop.Properties.Resources.mylogo.Save(s);
+      s.Position = 0;
       IconBitmapDecoder dec = new IconBitmapDecoder(s, BitmapCreateOptions.None, BitmapCacheOption.Default);
       this.Icon = dec.Frames[0];
 
