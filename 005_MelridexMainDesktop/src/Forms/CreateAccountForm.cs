@@ -1329,6 +1329,10 @@ namespace Melridex.Main.Desktop.Forms
             catch (Exception ex)
             {
                 Log4.Error("Nickname exists failed.", ex);
+                if (this.IsHandleCreated)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate { this.btnNext.Enabled = true; }));
+                }
             }
         }
 
@@ -1420,6 +1424,10 @@ namespace Melridex.Main.Desktop.Forms
             catch (Exception ex)
             {
                 Log4.Error("Register New User failed.", ex);
+                if (this.IsHandleCreated)
+                {
+                    this.BeginInvoke(new MethodInvoker(delegate { MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error); }));
+                }
             }
         }
 
