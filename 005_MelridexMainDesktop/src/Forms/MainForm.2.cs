@@ -788,6 +788,10 @@ namespace Melridex.Main.Desktop.Forms
             catch (Exception e)
             {
                 Log4.Error("InitAccountFromServer failed.", e);
+
+                CurrentApplicationState = ApplicationState.None;
+
+                u.Invoke(new OperationEventArgs(InternalOperation.InitAccount, false));
                 return;
             }
         }
