@@ -96,7 +96,9 @@ namespace Melridex.Main.Desktop.Forms
 
         private void uiFeedItem_Recommend(object sender, EventArgs e)
         {
-            Recommend(selectedFeedItem.HashUri);
+            // The inbox holds UIUserFeedItem cards, the recommended tab UIFeedItem cards.
+            UIUserFeedItem uiUserFeedItem = sender as UIUserFeedItem;
+            Recommend(uiUserFeedItem != null ? uiUserFeedItem.UserFeedItem.HashUri : ((UIFeedItem)sender).FeedItem.HashUri);
         }
 
         private void uiFeedItem_Read(object sender, EventArgs e)
@@ -611,8 +613,8 @@ namespace Melridex.Main.Desktop.Forms
 
         /// <summary>
         /// Service callback, running off the UI thread. It only ends the call and hands the
-        /// response to the UI thread. Exceptions here are logged only, so the UI-thread handler is
-        /// not reached in that case.
+        /// response to the UI thread. Exceptions here are logged, and the locked input is unlocked
+        /// on the UI thread.
         /// </summary>
         private void searchFeedItemsCompleted(IAsyncResult ar)
         {
@@ -627,6 +629,13 @@ namespace Melridex.Main.Desktop.Forms
             catch (Exception ex)
             {
                 Log4.Error("Search FeedItems failed.", ex);
+                BeginInvoke(new MethodInvoker(delegate
+                                                  {
+                                                      tsProgress.Visible = false;
+                                                      pnlFilter.Enabled = true;
+                                                      pnlFilterOptions.Enabled = true;
+                                                      flpExtendedSearch.Enabled = true;
+                                                  }));
             }
         }
 
