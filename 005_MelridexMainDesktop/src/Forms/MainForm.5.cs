@@ -174,6 +174,14 @@ namespace Melridex.Main.Desktop.Forms
                 catch ( Exception ex )
                 {
                     Log4.Error("getUsersWithSimilarInterests failed.", ex);
+                    this.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        tsProgress.Visible = false;
+                        if ( CurrentApplicationState == ApplicationState.Initializing )
+                        {
+                            u(new OperationEventArgs(InternalOperation.StartUpModule, StartUpModule.SimilarUsers, false));
+                        }
+                    }));
                 }
             });
         }
@@ -260,6 +268,14 @@ namespace Melridex.Main.Desktop.Forms
                 catch ( Exception ex )
                 {
                     Log4.Error("getFeedIMayBeInterestedIn failed.", ex);
+                    this.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        tsProgress.Visible = false;
+                        if ( CurrentApplicationState == ApplicationState.Initializing )
+                        {
+                            u(new OperationEventArgs(InternalOperation.StartUpModule, StartUpModule.FeedsUserMayBeInterestedIn, false));
+                        }
+                    }));
                 }
             });
         }
@@ -368,7 +384,7 @@ namespace Melridex.Main.Desktop.Forms
             {
                 var document = (FeedItemListDocument)resp.Document;
 
-                tcMain.SelectedTab.SuspendLayout();
+                tpRecommended.SuspendLayout();
 
                 for( int i = document.FeedList.Count - 1; i >= 0; i-- )
                 {
@@ -379,13 +395,13 @@ namespace Melridex.Main.Desktop.Forms
                     uiFeedItem.ShowEnclosure += uiFeedItem_ShowEnclosure;
                     uiFeedItem.OpenCloseChanged += uiFeedItemRecommended_OpenCloseChanged;
                     uiFeedItem.AddedToMyFeeds += uiFeedItem_AddedToMyFeeds;
-                    uiFeedItem.TabIndex = getNextFreeTabIndex(tcMain.SelectedTab);
+                    uiFeedItem.TabIndex = getNextFreeTabIndex(tpRecommended);
                     uiFeedItem.Dock = DockStyle.Top;
-                    tcMain.SelectedTab.Controls.Add(uiFeedItem);
+                    tpRecommended.Controls.Add(uiFeedItem);
                 }
 
-                tcMain.SelectedTab.ResumeLayout(false);
-                tcMain.SelectedTab.PerformLayout();
+                tpRecommended.ResumeLayout(false);
+                tpRecommended.PerformLayout();
             }
             else
             {
