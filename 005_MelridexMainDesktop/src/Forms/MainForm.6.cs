@@ -871,7 +871,7 @@ namespace Melridex.Main.Desktop.Forms
                     shareFeedItem.FeedItemMetadata = new FeedItemMetadata(shareFeedItem.MelridexFeedItem);
                 }
             }
-            bwSharedItems.RunWorkerAsync(updatesAvailableEventArgs.PublisherUpdate.ShareItems);
+            runSharedItemsWorker(updatesAvailableEventArgs.PublisherUpdate.ShareItems);
         }
 
         private void refreshUIControl(Control controlToRefresh)

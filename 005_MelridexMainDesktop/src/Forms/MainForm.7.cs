@@ -156,8 +156,27 @@ namespace Melridex.Main.Desktop.Forms
 		private void notifyService_ItemsShared(NotifyEventArgs notifyEventArgs)
 		{
 			ItemsSharedEventArgs itemsSharedEventArgs = (ItemsSharedEventArgs)notifyEventArgs;
-			bwSharedItems.RunWorkerAsync(itemsSharedEventArgs.ShareItems);
+			runSharedItemsWorker(itemsSharedEventArgs.ShareItems);
 
+		}
+
+		/// <summary>
+		/// Shares arrive both by notice and by the publisher's check; a batch that comes while
+		/// bwSharedItems is still busy gets a worker of its own.
+		/// </summary>
+		private void runSharedItemsWorker(List<ShareItem> shareItems)
+		{
+			lock (bwSharedItems)
+			{
+				BackgroundWorker bw = bwSharedItems;
+				if (bw.IsBusy)
+				{
+					bw = new BackgroundWorker();
+					bw.DoWork += bwSharedItems_DoWork;
+					bw.RunWorkerCompleted += bwSharedItems_RunWorkerCompleted;
+				}
+				bw.RunWorkerAsync(shareItems);
+			}
 		}
 
 		private void bwSharedItems_DoWork(object sender, DoWorkEventArgs e)
@@ -173,6 +192,11 @@ namespace Melridex.Main.Desktop.Forms
 
 		private void bwSharedItems_RunWorkerCompleted(object s, RunWorkerCompletedEventArgs e)
 		{
+			if (e.Error != null)
+			{
+				Log4.Error("Processing shared items failed.", e.Error);
+				return;
+			}
 			List<ShareItem> shareItems = (List<ShareItem>)e.Result;
 			tpFriends.AddIncomingShareItems(shareItems);
 			if (this.InvokeRequired)
@@ -188,6 +212,7 @@ namespace Melridex.Main.Desktop.Forms
 				foreach (ShareItem shareItem in shareItems)
 				{
 					User friend = tpFriends.GetFriendById(shareItem.SenderUserId);
+					if (friend == null) continue;
 					INotifierSingleAction notifierAction = new IncomingShareItemAction();
 					notifierAction.Title = string.Format(Client.Instance.Translate("NOTIFY_SHARE_ITEM"), friend.FriendlyName);
 					if (shareItem is ShareUser)
