@@ -95,6 +95,12 @@ namespace Melridex.Main.Desktop.Forms {
                 this.BeginInvoke(new ServiceExecutionCompletedDelegate(getPasswordCompleted), new object[] { resp });
             } catch (Exception ex) {
                 Log4.Error("Retriving UserData failed.", ex);
+                if (this.IsHandleCreated) {
+                    this.BeginInvoke((MethodInvoker)delegate {
+                        this.progressBar1.Visible = false;
+                        MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    });
+                }
             }
         }
         private void getPasswordCompleted(Response resp) {
