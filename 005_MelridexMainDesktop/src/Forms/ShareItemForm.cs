@@ -430,7 +430,7 @@ namespace Melridex.Main.Desktop.Forms
 
         /// <summary>
         /// Runs on the async callback thread and expects AsyncState to be the MainServiceClient.
-        /// Failures are only logged here.
+        /// Failures are logged and reported to the user, and OK is enabled again.
         /// </summary>
         private void executeCompleted(IAsyncResult ar)
         {
@@ -447,6 +447,14 @@ namespace Melridex.Main.Desktop.Forms
             catch (Exception ex)
             {
                 Log4.Error("Sharing Items failed.", ex);
+                if (this.IsHandleCreated && !this.IsDisposed)
+                {
+                    BeginInvoke(new MethodInvoker(delegate
+                    {
+                        MessageBox.Show(this, ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        btnOK.Enabled = true;
+                    }));
+                }
             }
         }
         #endregion
