@@ -717,6 +717,7 @@ namespace Melridex.Main.Desktop.Forms
 			// btnCancel
 			// 
 			this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+			this.btnCancel.CausesValidation = false;
 			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			this.btnCancel.FlatStyle = System.Windows.Forms.FlatStyle.System;
 			this.btnCancel.Location = new System.Drawing.Point(384, 530);
@@ -761,6 +762,7 @@ namespace Melridex.Main.Desktop.Forms
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Melridex - My Profile";
 			this.Load += new System.EventHandler(this.UserProfileForm_Load);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.UserProfileForm_FormClosing);
 			((System.ComponentModel.ISupportInitialize)(this.ep)).EndInit();
 			this.gradientPanel1.ResumeLayout(false);
 			this.gradientPanel1.PerformLayout();
@@ -959,6 +961,13 @@ namespace Melridex.Main.Desktop.Forms
 				Cursor = Cursors.Default;
 			}
 			txtFirstName.Focus();
+		}
+
+		private void UserProfileForm_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			// Closing is allowed even when a field fails validation; Update checks all fields
+			// itself before setting DialogResult.
+			e.Cancel = false;
 		}
 
 		private void setTitle(string nickName, string firstName, string lastName)
