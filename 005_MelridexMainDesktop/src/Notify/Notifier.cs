@@ -359,11 +359,11 @@ namespace Melridex.Main.Desktop.Notify
     static void notifyForm_FormClosed(object sender, FormClosedEventArgs e)
     {
       int top;
-      // Frees the slot whose key equals the form's Top, so a popup must stay at the Top it was
-      // placed at.
+      // Frees the slot whose key equals the form's desktop Y, so a popup must stay at the
+      // position it was placed at.
       lock (offsetFreeDic)
       {
-        top = ((Form)sender).Top;
+        top = ((Form)sender).DesktopLocation.Y;
         offsetFreeDic[top] = true;
       }
     }
@@ -373,8 +373,8 @@ namespace Melridex.Main.Desktop.Notify
     #region showNotifyForm
 
     /// <summary>
-    /// Runs on its own thread. Looking up the offset and marking it occupied happen under separate
-    /// locks, so two threads can pick the same slot between them.
+    /// Runs on its own thread. Looking up the offset and marking it occupied happen under one
+    /// lock, so two threads cannot pick the same slot.
     /// </summary>
     static void showNotifyForm(object args)
     {
@@ -383,6 +383,7 @@ namespace Melridex.Main.Desktop.Notify
       lock (offsetFreeDic)
       {
         freeOffset = getNextFreeOffset();
+        offsetFreeDic[freeOffset] = false;
       }
       NotifyForm nyf = new NotifyForm(sna);    
       nyf.FormClosed += notifyForm_FormClosed;      
