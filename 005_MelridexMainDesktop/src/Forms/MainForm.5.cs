@@ -374,6 +374,7 @@ namespace Melridex.Main.Desktop.Forms
                 catch ( Exception ex )
                 {
                     Log4.Error("recommend failed.", ex);
+                    this.BeginInvoke(new MethodInvoker(() => tsProgress.Visible = false));
                 }
             });
         }
@@ -519,6 +520,7 @@ namespace Melridex.Main.Desktop.Forms
                 catch ( Exception ex )
                 {
                     Log4.Error("whoReadsThisFeed failed.", ex);
+                    this.BeginInvoke(new MethodInvoker(() => tsProgress.Visible = false));
                 }
             });
         }

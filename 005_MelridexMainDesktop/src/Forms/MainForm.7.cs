@@ -468,6 +468,7 @@ namespace Melridex.Main.Desktop.Forms
             catch (Exception ex)
             {
                 Log4.Error("hotFeedsWithCertainTags failed.", ex);
+                this.BeginInvoke(new MethodInvoker(() => tsProgress.Visible = false));
             }
         }
 

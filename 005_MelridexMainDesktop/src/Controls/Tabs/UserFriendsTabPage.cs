@@ -60,8 +60,8 @@ namespace Melridex.Main.Desktop.Controls.Tabs
 
         /// <summary>
         /// Runs on a service callback thread. The response is marshalled to the UI thread with
-        /// BeginInvoke before any control is touched. A failure is only logged, so the progress
-        /// indicator stays visible.
+        /// BeginInvoke before any control is touched. A failure is logged, and the progress
+        /// indicator is hidden on the UI thread.
         /// </summary>
         private void executeCompleted(IAsyncResult ar)
         {
@@ -78,6 +78,7 @@ namespace Melridex.Main.Desktop.Controls.Tabs
             catch (Exception exc)
             {
                 Log4.Error("Get User Friends failed.", exc);
+                this.BeginInvoke(new MethodInvoker(() => Handler.tsProgress.Visible = false));
             }
         }
 

@@ -70,7 +70,7 @@ namespace Melridex.Main.Desktop.Controls.Tabs
 
     /// <summary>
     /// Runs on the service callback thread. The response is handed to the UI thread through
-    /// BeginInvoke. Failures are only logged, so the progress indicator stays visible.
+    /// BeginInvoke. Failures are logged, and the progress indicator is hidden on the UI thread.
     /// </summary>
     void executeCompleted(IAsyncResult ar)
     {
@@ -85,6 +85,7 @@ namespace Melridex.Main.Desktop.Controls.Tabs
       catch (Exception e)
       {
         Log4.Error("Get User Subscriptions failed.", e);
+        this.BeginInvoke(new MethodInvoker(() => Handler.tsProgress.Visible = false));
       }
     }
 
