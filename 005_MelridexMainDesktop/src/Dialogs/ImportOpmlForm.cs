@@ -462,11 +462,11 @@ namespace Melridex.Main.Desktop.Dialogs
                 // set the new ID and tags and the userRating we got from server
                 ImportOpmlDocument opmlDocument = (ImportOpmlDocument)resp.Document;
                 
-                List<UserFeed> allmUserFeeds = Client.Instance.GetAllUserFeeds();
+                List<UserFeed> allUserFeeds = Client.Instance.GetAllUserFeeds();
                     
                 foreach(LightweightResponseFeed lwrf in opmlDocument.LightweightResponseFeeds)
                 {
-                    foreach (UserFeed muf in allmUserFeeds)
+                    foreach (UserFeed muf in allUserFeeds)
                     {
                         // Copies the server's ID, tags and ratings onto the client's feed with the
                         // same hash. The first match wins.

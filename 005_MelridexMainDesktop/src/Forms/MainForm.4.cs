@@ -810,11 +810,11 @@ namespace Melridex.Main.Desktop.Forms
                 this.tpHistory.Controls.Add(topPnl);
 
                 this.pnlHistory.Controls.Clear();
-                var usersUserFeedItemss = Melridex.ClientLib.Client.Instance.GetHistoryUserFeedItems();
+                var historyUserFeedItems = Melridex.ClientLib.Client.Instance.GetHistoryUserFeedItems();
                 // Locally known history is shown first, and the server result is merged in later
                 // by getHistoryFromServer. Items already present are skipped by HashUri, so the
                 // merge adds no duplicates.
-                this.addHistoryUserFeedItems(usersUserFeedItemss, false);
+                this.addHistoryUserFeedItems(historyUserFeedItems, false);
 
                 // This is reported only during start-up, so that history counts as a loaded
                 // start-up module.

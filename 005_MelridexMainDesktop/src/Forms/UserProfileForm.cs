@@ -1078,9 +1078,9 @@ namespace Melridex.Main.Desktop.Forms
 					if (userPicturePathToUpload.Length > 0)
 					{
 						// resize the picture and save it as jpeg
-						System.Drawing.Bitmap _24_BPP = ImageFunctions.CreateThumbnail(userPicturePathToUpload, 130, 160);
+						System.Drawing.Bitmap thumbnail = ImageFunctions.CreateThumbnail(userPicturePathToUpload, 130, 160);
 						System.IO.MemoryStream ms = new System.IO.MemoryStream();
-						_24_BPP.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
+						thumbnail.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
 
 						// save the image as byte array
 						addUserForm.Picture = ms.ToArray();

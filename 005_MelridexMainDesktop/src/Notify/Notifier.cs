@@ -43,9 +43,9 @@ namespace Melridex.Main.Desktop.Notify
         NotifyForm nyf = new NotifyForm();
         int itemHeight = nyf.Height;                              
         // Integer division drops any partial slot, so a popup never overlaps the top edge.
-        int maxPossibleNytifications = Screen.PrimaryScreen.WorkingArea.Height / itemHeight;
+        int maxPossibleNotifications = Screen.PrimaryScreen.WorkingArea.Height / itemHeight;
         int offset = Screen.PrimaryScreen.WorkingArea.Height - itemHeight;
-        for (int i = 0; i < maxPossibleNytifications; i++)
+        for (int i = 0; i < maxPossibleNotifications; i++)
         {
           offsetFreeDic.Add(offset, true);
           offset -= (itemHeight + 1);
