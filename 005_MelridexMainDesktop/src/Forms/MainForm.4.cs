@@ -52,7 +52,9 @@ namespace Melridex.Main.Desktop.Forms
             foreach (Control control in this.pnlActual.Controls)
             {
                 var uiUserFeedItem = control as UIUserFeedItem;
-                var userFeed = uiUserFeedItem != null && uiUserFeedItem.UserFeedItem != null ? Melridex.ClientLib.Client.Instance.FindUserFeed(uiUserFeedItem.UserFeedItem.FeedId) : null;
+                if (uiUserFeedItem == null || uiUserFeedItem.UserFeedItem == null)
+                    continue;
+                var userFeed = Melridex.ClientLib.Client.Instance.FindUserFeed(uiUserFeedItem.UserFeedItem.FeedId);
                 // One menu entry is made per feed, even when several of its items are in the inbox
                 // panel. An item is also skipped when its feed is no longer found among the user's
                 // feeds.
