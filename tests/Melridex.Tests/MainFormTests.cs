@@ -103,36 +103,44 @@ namespace Melridex.Tests
     public class MainFormSignInTests : IClassFixture<ServerFixture>
     {
         [Fact]
-        public void SignInReachesTheUserArea()
+        public void SignInAndAutomaticSignInReachTheUserArea()
         {
             string nickName = ServerFixture.SignUp("signin");
             Client.Instance.Logout();
             Settings.Default.CallUpgrade = false;
             Settings.Default.Language = "en";
-            Settings.Default.AutoSignIn = false;
             Settings.Default.UserNickname = nickName;
 
-            using (MainForm form = new MainForm())
+            // The second start signs in with the password that the first sign-in saved.
+            foreach (bool autoSignIn in new[] { false, true })
             {
-                try
+                Settings.Default.AutoSignIn = autoSignIn;
+                using (MainForm form = new MainForm())
                 {
-                    form.Show();
-                    form.Controls[0].Controls["tbSignInPassword"].Text = "secret";
-                    ((Button)form.Controls[0].Controls["btnSignIn"]).PerformClick();
-                    DateTime until = DateTime.Now.AddSeconds(60);
-                    while (form.CurrentApplicationState != ApplicationState.Initialized && DateTime.Now < until)
+                    try
                     {
-                        Application.DoEvents();
-                        System.Threading.Thread.Sleep(20);
+                        form.Show();
+                        if (!autoSignIn)
+                        {
+                            form.Controls[0].Controls["tbSignInPassword"].Text = "secret";
+                            ((Button)form.Controls[0].Controls["btnSignIn"]).PerformClick();
+                        }
+                        DateTime until = DateTime.Now.AddSeconds(60);
+                        while (form.CurrentApplicationState != ApplicationState.Initialized && DateTime.Now < until)
+                        {
+                            Application.DoEvents();
+                            System.Threading.Thread.Sleep(20);
+                        }
+                        Assert.Equal(ApplicationState.Initialized, form.CurrentApplicationState);
+                        Assert.NotEqual(Guid.Empty, Client.Instance.SessionGuid);
+                        Assert.Equal("My categories", Client.Instance.MainUserCategory.Title);
+                        Assert.DoesNotContain("secret", Settings.Default.UserPassword);
                     }
-                    Assert.Equal(ApplicationState.Initialized, form.CurrentApplicationState);
-                    Assert.NotEqual(Guid.Empty, Client.Instance.SessionGuid);
-                    Assert.Equal("My categories", Client.Instance.MainUserCategory.Title);
-                }
-                finally
-                {
-                    form.Logout();
-                    MainFormTests.release();
+                    finally
+                    {
+                        form.Logout();
+                        MainFormTests.release();
+                    }
                 }
             }
         }

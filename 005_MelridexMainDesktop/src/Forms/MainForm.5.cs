@@ -678,7 +678,7 @@ namespace Melridex.Main.Desktop.Forms
             {
                 if( Settings.Default.AutoSignIn )
                 {
-                    Settings.Default.UserPassword = tempPassword;
+                    Settings.Default.UserPassword = protectPassword(tempPassword);
                     Settings.Default.Save();
                     tempPassword = String.Empty;
                 }

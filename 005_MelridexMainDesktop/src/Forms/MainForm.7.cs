@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Security.Cryptography;
+using System.Text;
 using System.Windows.Forms;
 using log4net;
 using Melridex.Common;
@@ -250,8 +252,34 @@ namespace Melridex.Main.Desktop.Forms
 		public void SaveUser(string nickName, string password)
 		{
 			Settings.Default.UserNickname = nickName;
-			Settings.Default.UserPassword = password;
+			Settings.Default.UserPassword = protectPassword(password);
 			Settings.Default.Save();
+		}
+
+		/// <summary>
+		/// The saved password is encrypted for the current user of the computer (DPAPI), so the
+		/// settings file doesn't hold it readable.
+		/// </summary>
+		private static string protectPassword(string password)
+		{
+			return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(password), null, DataProtectionScope.CurrentUser));
+		}
+
+		private static string unprotectPassword(string savedPassword)
+		{
+			try
+			{
+				return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(savedPassword), null, DataProtectionScope.CurrentUser));
+			}
+			catch (FormatException)
+			{
+				// Saved in plain text by an earlier version; the sign-in saves it encrypted.
+				return savedPassword;
+			}
+			catch (CryptographicException)
+			{
+				return savedPassword;
+			}
 		}
 
 		private void reLoadSettings()

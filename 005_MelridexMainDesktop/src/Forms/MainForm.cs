@@ -451,7 +451,7 @@ namespace Melridex.Main.Desktop.Forms
             dtpTill.Value = DateTime.Today;
 
             if (Settings.Default.AutoSignIn && Settings.Default.UserNickname.Length > 0 && Settings.Default.UserPassword.Length > 0)
-                Login(Settings.Default.UserNickname, Settings.Default.UserPassword);
+                Login(Settings.Default.UserNickname, unprotectPassword(Settings.Default.UserPassword));
             else
                 ShowSignInPanel();
 
