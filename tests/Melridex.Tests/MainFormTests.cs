@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Melridex.ClientLib;
@@ -6,6 +7,7 @@ using Melridex.ClientLib.Checkers;
 using Melridex.ClientLib.Services;
 using Melridex.Controls.Ticker;
 using Melridex.Main.Desktop.Common;
+using Melridex.Main.Desktop.Dialogs;
 using Melridex.Main.Desktop.Forms;
 using Melridex.Main.Desktop.Properties;
 using Xunit;
@@ -81,6 +83,36 @@ namespace Melridex.Tests
                     form.Show();
                     form.ShowTrayNotification(TrayNotificationType.UnreadFeedItems, 3);
                     form.ShowTrayNotification(TrayNotificationType.IncomingsFromFriends, 2);
+                }
+                finally
+                {
+                    release();
+                }
+            }
+        }
+
+        [Fact]
+        public void FailedUpdateCheckClosesItsProgressForm()
+        {
+            Settings.Default.CallUpgrade = false;
+            Settings.Default.Language = "en";
+            Settings.Default.AutoSignIn = false;
+
+            using (MainForm form = new MainForm())
+            {
+                try
+                {
+                    form.Show();
+                    // No service runs beside this collection, so the check fails.
+                    ((ToolStripMenuItem)typeof(MainForm).GetField("miCheckUpdate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                    Assert.Single(Application.OpenForms.OfType<CheckForUpdatesForm>());
+                    DateTime until = DateTime.Now.AddSeconds(30);
+                    while (Application.OpenForms.OfType<CheckForUpdatesForm>().Any() && DateTime.Now < until)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(20);
+                    }
+                    Assert.Empty(Application.OpenForms.OfType<CheckForUpdatesForm>());
                 }
                 finally
                 {

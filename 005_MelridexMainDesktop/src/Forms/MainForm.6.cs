@@ -297,7 +297,7 @@ namespace Melridex.Main.Desktop.Forms
         private void miCheckUpdate_Click(object sender, EventArgs e)
         {
             // A second click while a check is running does nothing; the form reference is cleared
-            // only when the reply is handled.
+            // when the reply is handled or the call fails.
             if (checkForUpdatesForm == null)
             {
                 checkForUpdatesForm = new CheckForUpdatesForm();
@@ -353,9 +353,17 @@ namespace Melridex.Main.Desktop.Forms
             catch (Exception ex)
             {
                 // Any failure ends the automatic-check mode, so a later manual check reports its
-                // results.
+                // results; a manual check's progress form is closed, so the next click checks again.
                 autoCheckForUpdatesActive = false;
                 Log4.Error("checkUpdate failed.", ex);
+                this.BeginInvoke(new MethodInvoker(() =>
+                {
+                    if (checkForUpdatesForm != null)
+                    {
+                        checkForUpdatesForm.Close();
+                        checkForUpdatesForm = null;
+                    }
+                }));
             }
         }
 
