@@ -127,6 +127,10 @@ namespace Melridex.Tests
             Friend bertsFriend = ServerFixture.Init().Friends.Single();
             Assert.True(annasFriend.ID == bert.Id && annasFriend.ApprovedByMe && annasFriend.ApprovedByFriend);
             Assert.True(bertsFriend.ID == anna.Id && bertsFriend.ApprovedByMe && bertsFriend.ApprovedByFriend);
+
+            // Both programs sign out, so the next test's channels don't open while these close.
+            annas.Quit();
+            NotifyService.Instance.Quit();
         }
 
         [Fact]
@@ -153,6 +157,8 @@ namespace Melridex.Tests
             finally
             {
                 NotifyService.Instance.RequestedAuthentication -= onRequest;
+                hugos.Quit();
+                NotifyService.Instance.Quit();
             }
         }
 
@@ -211,6 +217,10 @@ namespace Melridex.Tests
             Assert.False(As(carl, MethodNames.FRIEND_ShareItems, form).ContainsError);
             Client.Instance.SessionGuid = dora.Session;
             Assert.Empty(((PublisherUpdateDocument)new PublisherService().GetUpdates(GetUpdatesMode.ShareItems).Document).PublisherUpdate.ShareItems);
+
+            // Both programs sign out, so the next test's channels don't open while these close.
+            carls.Quit();
+            NotifyService.Instance.Quit();
         }
 
         [Fact]
