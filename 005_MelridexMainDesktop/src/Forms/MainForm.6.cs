@@ -356,14 +356,7 @@ namespace Melridex.Main.Desktop.Forms
                 // results; a manual check's progress form is closed, so the next click checks again.
                 autoCheckForUpdatesActive = false;
                 Log4.Error("checkUpdate failed.", ex);
-                this.BeginInvoke(new MethodInvoker(() =>
-                {
-                    if (checkForUpdatesForm != null)
-                    {
-                        checkForUpdatesForm.Close();
-                        checkForUpdatesForm = null;
-                    }
-                }));
+                this.BeginInvoke(new MethodInvoker(closeCheckForUpdatesForm));
             }
         }
 
@@ -373,11 +366,7 @@ namespace Melridex.Main.Desktop.Forms
         /// </summary>
         private void checkUpdateCompleted(Response resp)
         {
-            if (checkForUpdatesForm != null)
-            {
-                checkForUpdatesForm.Close();
-                checkForUpdatesForm = null;
-            }
+            closeCheckForUpdatesForm();
 
             if (!resp.ContainsError)
             {
@@ -422,6 +411,15 @@ namespace Melridex.Main.Desktop.Forms
             // The automatic flag is cleared after every reply, so only the first check after it
             // was set counts as automatic.
             autoCheckForUpdatesActive = false;
+        }
+
+        private void closeCheckForUpdatesForm()
+        {
+            if (checkForUpdatesForm != null)
+            {
+                checkForUpdatesForm.Close();
+                checkForUpdatesForm = null;
+            }
         }
 
         private void miManageBetaInvites_Click(object sender, EventArgs e)
