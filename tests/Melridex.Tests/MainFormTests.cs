@@ -47,30 +47,19 @@ namespace Melridex.Tests
         [Fact]
         public void LoadShowsTheSignInPanel()
         {
-            Settings.Default.CallUpgrade = false;
-            Settings.Default.Language = "en";
-            Settings.Default.AutoSignIn = false;
             Settings.Default.UserNickname = "reader";
-
-            using (MainForm form = new MainForm())
+            withSignedOutForm(form =>
             {
-                try
-                {
-                    form.Show();
-
-                    Assert.Equal("pnlSignIn", form.Controls[0].Name);
-                    Assert.Equal("reader", form.Controls[0].Controls["tbSignInName"].Text);
-                    Assert.True(form.Controls[0].Controls["btnSignIn"].Enabled);
-                }
-                finally
-                {
-                    release();
-                }
-            }
+                Assert.Equal("pnlSignIn", form.Controls[0].Name);
+                Assert.Equal("reader", form.Controls[0].Controls["tbSignInName"].Text);
+                Assert.True(form.Controls[0].Controls["btnSignIn"].Enabled);
+            });
         }
     
-        [Fact]
-        public void TrayNoticeOfNewAndSharedStoriesIsCutToTheTooltipsLength()
+        /// <summary>
+        /// Shows the program's main form at its sign-in panel, hands it to the test, and lets go of it after.
+        /// </summary>
+        private static void withSignedOutForm(Action<MainForm> use)
         {
             Settings.Default.CallUpgrade = false;
             Settings.Default.Language = "en";
@@ -81,44 +70,41 @@ namespace Melridex.Tests
                 try
                 {
                     form.Show();
-                    form.ShowTrayNotification(TrayNotificationType.UnreadFeedItems, 3);
-                    form.ShowTrayNotification(TrayNotificationType.IncomingsFromFriends, 2);
+                    use(form);
                 }
                 finally
                 {
                     release();
                 }
             }
+        }
+
+        [Fact]
+        public void TrayNoticeOfNewAndSharedStoriesIsCutToTheTooltipsLength()
+        {
+            withSignedOutForm(form =>
+            {
+                form.ShowTrayNotification(TrayNotificationType.UnreadFeedItems, 3);
+                form.ShowTrayNotification(TrayNotificationType.IncomingsFromFriends, 2);
+            });
         }
 
         [Fact]
         public void FailedUpdateCheckClosesItsProgressForm()
         {
-            Settings.Default.CallUpgrade = false;
-            Settings.Default.Language = "en";
-            Settings.Default.AutoSignIn = false;
-
-            using (MainForm form = new MainForm())
+            withSignedOutForm(form =>
             {
-                try
+                // No service runs beside this collection, so the check fails.
+                ((ToolStripMenuItem)typeof(MainForm).GetField("miCheckUpdate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                Assert.Single(Application.OpenForms.OfType<CheckForUpdatesForm>());
+                DateTime until = DateTime.Now.AddSeconds(30);
+                while (Application.OpenForms.OfType<CheckForUpdatesForm>().Any() && DateTime.Now < until)
                 {
-                    form.Show();
-                    // No service runs beside this collection, so the check fails.
-                    ((ToolStripMenuItem)typeof(MainForm).GetField("miCheckUpdate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
-                    Assert.Single(Application.OpenForms.OfType<CheckForUpdatesForm>());
-                    DateTime until = DateTime.Now.AddSeconds(30);
-                    while (Application.OpenForms.OfType<CheckForUpdatesForm>().Any() && DateTime.Now < until)
-                    {
-                        Application.DoEvents();
-                        System.Threading.Thread.Sleep(20);
-                    }
-                    Assert.Empty(Application.OpenForms.OfType<CheckForUpdatesForm>());
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
                 }
-                finally
-                {
-                    release();
-                }
-            }
+                Assert.Empty(Application.OpenForms.OfType<CheckForUpdatesForm>());
+            });
         }
 
         internal static void release()
